@@ -64,7 +64,7 @@ public class InApp_purchase : MonoBehaviour
 			{
 				GoogleIAB.queryInventory( product_IDs);
 			}
-			else if(PlayerPrefs.GetInt("removeads",0) == 0)
+			else if(PlayerPrefs.GetInt("removead",0) == 0)
 			{
 				GoogleIAB.queryInventory( product_IDs);
 			}

@@ -545,7 +545,7 @@ public class MainMenu_cs : MonoBehaviour {
         }
         else if (Upevent == true && Downevent == true && tempo.tag == "Challengefriend")
         {
-            EtceteraAndroid.showEmailComposer(String.Empty, "Challenge for play...!!!", "Beat my score " + PlayerPrefs.GetInt("PlayerScore1") + " and prove you are smarter than me when it comes to color.", true);
+            EtceteraAndroid.showEmailComposer(String.Empty, "Challenge for play...!!!", "Beat my score " + PlayerPrefs.GetInt("PlayerScoreColorContagious1") + " and prove you are smarter than me when it comes to color.", true);
             tempo = null;
             Upevent = false;
             Downevent = false;

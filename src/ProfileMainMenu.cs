@@ -884,6 +884,7 @@ public class ProfileMainMenu : MonoBehaviour
     public void OnProfile()
     {
         IxlaVel.Gaming.Engine._PGS.IsProfileOn = true;
+        Profile.active = true;
         GroupProfileInfo.SetActiveRecursively(true);
 
         if (!IsCloseButton)

@@ -19,6 +19,7 @@ namespace IxlaVel.Gaming.Engine
     {
         //define base class veriable
         public string flurryAppID;
+        public enum ProfileStatus { Login, Logout }
 
         public const float CURSOR_SPEED = 0.8f;
         public const string LEADERBOARD_NAME = "ColorContagious";
@@ -271,6 +272,7 @@ namespace IxlaVel.Gaming.Engine
         {
             MACAddress = DeviceDetailAndroid.getMacAddress();
             Debug.Log("MACAddress:" + MACAddress);
+            Language = SysLanguage = DeviceDetailAndroid.getLanguageCode();
 
             IPAddress = GetIpAddress();
 
