@@ -159,7 +159,7 @@ public static class PlayerProgram
     public static void SetUpDevice()
     {
         if (System.Globalization.CultureInfo.CurrentCulture.Name == string.Empty)
-            System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("en-US");
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
         KeepNetworkLocal();
     }
 

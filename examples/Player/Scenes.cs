@@ -186,7 +186,8 @@ public static class Scenes
 
         Obj("INICShare").AddComponent<SocialShare>();
         InApp_purchase iap = Obj("InApp_purchase").AddComponent<InApp_purchase>();
-        iap.product_IDs = new[] { "removeads", "coins2500", "coins5000", "coins14000" };
+        // Its four buttons index four products; the store's three and one that Google Play does not know.
+        iap.product_IDs = new[] { StoreEvent.REMOVE_AD_ID, StoreEvent.TEN_MOVES_ID, StoreEvent.TWENTY_FIVE_MOVES_ID, "com.garvizo.colorcontagious.14000coins" };
         iap.Remove_ads_IDno = 0;
 
         foreach (GameObject go in new[] { popup, hiscore, hooplay, storePopUp, info, edit })
@@ -214,7 +215,10 @@ public static class Scenes
         bounce.AddEvent(new AnimationEvent { functionName = "Gameovers", time = 0.5f });
         z.GetComponent<Animation>().AddClip(bounce, "Bouncer_in");
         Camera camera2 = Cam("Camera2", null, -10, null);
+        // Camera2 sees the buttons at x = 0, Camera3 the windows at x = 20, Z_camera the board at (100.., 100..):
+        // a tap goes through the camera that sees the object, and the other cameras' rays miss it.
         Camera camera3 = Cam("Camera3", null, -10, null);
+        camera3.transform.position = new Vector3(20, 0, -10);
         Tiller t = z.AddComponent<Tiller>();
         t.cams = cams; t.camera2 = camera2; t.camera3 = camera3;
         camreolutionTiling ct = Obj("camreolutionTiling").AddComponent<camreolutionTiling>();
@@ -225,6 +229,7 @@ public static class Scenes
         t.Pallan = pallan;
 
         GameObject header = t.Header = Obj("Header");
+        header.transform.position = new Vector3(0, 3.5f, 0);
         Text("ScoreLabel", "Score", header); t.score_T = Font("score_T", "0", header);
         Text("MovesLabel", "Moves", header); t.moves_T = Font("moves_T", "00", header);
         Text("LevelLabel", "Level", header); t.levls = Font("levls", "01", header);
@@ -232,6 +237,7 @@ public static class Scenes
         t.Extram_text = Text("Extram_text", "Extra Moves", header).gameObject;
         t.Extram_T = Font("Extram_T", "0", header);
         GameObject buttons = t.Buttons = Obj("Buttons");
+        buttons.transform.position = new Vector3(0, -3.5f, 0);
         foreach (string c in new[] { "1Red", "2Cyan", "3Green", "4Magenta", "5Blue", "6Yellow" })
             Button(c, buttons, c.Substring(1), "Buttoner");
         GameButton(t, "mainmenu", "mainmenu", header, "Mainmenu", "Main Menu");
@@ -279,7 +285,10 @@ public static class Scenes
         Obj("SYNONORShare").AddComponent<SocialShare>();
         Obj("gameplaymenu").AddComponent<gameplaymenu>();
         foreach (GameObject go in new[] { popup, over, next, inapp, alert, camera3.gameObject })
+        {
+            go.transform.position = new Vector3(20, 0, go.transform.position.z);
             go.SetActiveRecursively(false);
+        }
     }
 
     // A game-board button: the pressed object (named as the code's name switch expects, tagged as its tag

@@ -48,7 +48,7 @@ public static class Show
             return rows;
         int n = box.GetLength(0);
         rows.Add(n + "x" + box.GetLength(1) + " level " + t.levls.text + " moves " + t.moves
-                 + " score " + t.score_T.text + " mode " + (SGS.ModeNo == 0 ? "Classic" : "Pattern"));
+                 + " score " + t.score_T.text + " mode " + (SGS.ModeNo == 0 ? "Classic" : "Pattern, colour " + SGS.CurrentTiller.PrevColorNo));
         for (int i = 0; i < n; i++)
         {
             var row = new StringBuilder();

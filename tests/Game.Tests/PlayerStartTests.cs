@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -10,26 +11,34 @@ public class PlayerStartTests
 	[Fact]
 	public void GuestReachesTheFirstClassicBoard()
 	{
-		TestHost.Fresh();
-		IxlaVel.Gaming.Engine._PGS.CurrentProfile = new Profile();
-		SGS.CurrentTiller = new storedetails();
-		PlayerProgram.SetUpDevice();
-		Scenes.RegisterAll();
-		Host.Load("0");
-		Host.Run(3f);
-		Assert.Equal("StartProfileUI", Application.loadedLevelName);
-
-		foreach (string name in new[] { "11_RegisterLetter", "Classic", "playgame" })
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
 		{
-			Host.Tap(Host.Find(name));
-			Host.Run(1f);
-		}
+			TestHost.Fresh();
+			IxlaVel.Gaming.Engine._PGS.CurrentProfile = new Profile();
+			SGS.CurrentTiller = new storedetails();
+			PlayerProgram.SetUpDevice();
+			Scenes.RegisterAll();
+			Host.Load("0");
+			Host.Run(3f);
+			Assert.Equal("StartProfileUI", Application.loadedLevelName);
 
-		Assert.Equal("TillingGame", Application.loadedLevelName);
-		Assert.Equal(16, Tiller.box.GetLength(0));
-		Assert.Equal(16, Tiller.box.GetLength(1));
-		Tiller tiller = GameObject.Find("Z_camera").GetComponent<Tiller>();
-		Assert.Equal(36, tiller.moves);
-		Assert.Equal("01", tiller.levls.text);
+			foreach (string name in new[] { "11_RegisterLetter", "Classic", "playgame" })
+			{
+				Host.Tap(Host.Find(name));
+				Host.Run(1f);
+			}
+
+			Assert.Equal("TillingGame", Application.loadedLevelName);
+			Assert.Equal(16, Tiller.box.GetLength(0));
+			Assert.Equal(16, Tiller.box.GetLength(1));
+			Tiller tiller = GameObject.Find("Z_camera").GetComponent<Tiller>();
+			Assert.Equal(36, tiller.moves);
+			Assert.Equal("01", tiller.levls.text);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 }

@@ -688,8 +688,8 @@ namespace IxlaVel.Gaming.Engine
 						{
 							Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
 						}
-						isSignup = false;
 						EnterTheGame(data["Firstname"] + " " + data["Lastname"], data["EmailID"]);
+						isSignup = false;
 					}
 					else if (code == 201)
 					{
