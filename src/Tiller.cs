@@ -366,6 +366,7 @@ public class Tiller : MonoBehaviour
         // Seeds the flood at the top-left cell, and the current colour becomes that cell's colour.
         box_s[0, 0].checker = box_s[0, 0].gameoverchecker = true;
         pallanRotation = box[0, 0].transform.rotation;
+        colorvalue = box_s[0, 0].colornumber;
         // Shown as five digits, so 2560 displays as 02560.
         score_T.text = "" + SGS.CurrentTiller.scoreShown[SGS.ModeNo].ToString().PadLeft(5, '0');
         score_1 = scorer_final;

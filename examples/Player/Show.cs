@@ -11,6 +11,7 @@ public static class Show
         Host.Show("screen", "scene " + Application.loadedLevelName);
         foreach (string text in Texts())
             Host.Show("screen", text);
+        Host.Show("device", Device());
         if (Application.loadedLevelName == "TillingGame")
             foreach (string row in Board())
                 Host.Show("board", row);
@@ -32,6 +33,18 @@ public static class Show
                 texts.Add(go.name + ": " + f.text.Replace("\n", " | ").TrimEnd(' ', '|'));
         }
         return texts;
+    }
+
+    /// <summary>What the device plays: the background music, the sound volume and each camera's distance.</summary>
+    public static string Device()
+    {
+        var line = new StringBuilder();
+        AudioA music = (AudioA)Object.FindObjectOfType(typeof(AudioA));
+        line.Append("music ").Append(music != null && music.GetComponent<AudioSource>().isPlaying ? "playing" : "stopped");
+        line.Append(", sound ").Append(AudioListener.volume > 0 ? "on" : "off");
+        foreach (Camera cam in Camera.allCameras)
+            line.Append(", ").Append(cam.name).Append(" z ").Append(cam.transform.position.z);
+        return line.ToString();
     }
 
     /// <summary>

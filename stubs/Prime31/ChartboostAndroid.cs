@@ -10,6 +10,7 @@ namespace Prime31
 		public static void init(string appId, string appSignature, bool shouldRequestInterstitialsInFirstSession)
 		{
 			InitCount++;
+			Host.Show("ad", "Chartboost started (" + appId + ")");
 		}
 
 		// Chartboost shows nothing before init.
