@@ -65,10 +65,23 @@ public class InApp_Events : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The restore: everything the inventory holds is applied again.
+	/// A query that InApp_purchase started for a product goes on to buy it; else it is a restore,
+	/// and everything the inventory holds is applied again.
 	/// </summary>
 	void queryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
 	{
+		InApp_purchase screen = FindObjectOfType(typeof(InApp_purchase)) as InApp_purchase;
+		if (screen != null && !screen.restore_it && !string.IsNullOrEmpty(screen.product_ID))
+		{
+			string product = screen.product_ID;
+			screen.product_ID = null;
+			GoogleIAB.purchaseProduct(product);
+			return;
+		}
+		if (screen != null)
+		{
+			screen.restore_it = false;
+		}
 		bool restored = false;
 		foreach (GooglePurchase purchase in purchases)
 		{

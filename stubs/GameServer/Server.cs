@@ -158,7 +158,7 @@ namespace GameServer
 					data["EmailID"] = account.EmailID;
 					data["Firstname"] = account.Firstname;
 					data["Lastname"] = account.Lastname;
-					data["datetime"] = account.Created.ToString("yyyy-MM-dd HH:mm:ss");
+					data["datetime"] = account.Created.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 					data["Verified"] = account.Verified ? "Yes" : "No";
 					return data;
 

@@ -19,7 +19,6 @@ namespace UnityEngine
         /// <summary>Set by the host (default ReachableViaLocalAreaNetwork).</summary>
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string loadedLevelName { get; internal set; } = string.Empty;
-        public static int loadedLevel { get; internal set; } = -1;
 
         /// <summary>Set by the host (default "PersistentData" beside the running assembly); the folder is created on read.</summary>
         public static string persistentDataPath
@@ -44,7 +43,6 @@ namespace UnityEngine
     /// <summary>The simulated clock: every frame lasts Host.FrameSeconds.</summary>
     public static class Time
     {
-        public static float time { get { return (float)Host.clock; } }
         public static float deltaTime { get { return Host.FrameSeconds; } }
         public static float realtimeSinceStartup { get { return (float)Host.clock; } }
     }
@@ -52,8 +50,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Host.Show("log", Text(message)); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Host.Show("warning", Text(message)); }
         public static void LogError(object message) { Host.Show("error", Text(message)); }
 
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
@@ -139,11 +135,6 @@ namespace UnityEngine
             if (Prefs.Remove(key)) Save();
         }
 
-        public static void DeleteAll()
-        {
-            Prefs.Clear();
-            Save();
-        }
     }
 
     public class TextAsset : Object

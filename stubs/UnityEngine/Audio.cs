@@ -12,21 +12,16 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
         public bool isPlaying { get; private set; }
-        /// <summary>The clip last started by Play or PlayOneShot (not a Unity member; for hosts and tests).</summary>
-        public AudioClip lastPlayed { get; private set; }
 
-        public void Play() { isPlaying = true; lastPlayed = clip; }
+        public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip oneShot) { lastPlayed = oneShot; }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale) { lastPlayed = oneShot; }
+        public void PlayOneShot(AudioClip oneShot) { }
     }
 
     public static class AudioListener
     {
         public static float volume = 1f;
-        public static bool pause;
     }
 
     /// <summary>Unity's animation event: calls functionName on the animated object's scripts at time seconds.</summary>
@@ -63,22 +58,17 @@ namespace UnityEngine
         int fired;
 
         public bool isPlaying { get; private set; }
-        /// <summary>The clip name last played (not a Unity member; for hosts and tests).</summary>
-        public string lastPlayed { get; private set; }
 
         public void AddClip(AnimationClip clip, string newName) { clip.name = newName; clips[newName] = clip; }
 
         public bool Play(string animation)
         {
-            lastPlayed = animation;
             clips.TryGetValue(animation, out current);
             startedAt = Host.clock;
             fired = 0;
             isPlaying = true;
             return true;
         }
-
-        public void Stop() { isPlaying = false; current = null; }
 
         /// <summary>Once a frame after coroutines: due events fire, finished clips stop.</summary>
         internal static void Advance()

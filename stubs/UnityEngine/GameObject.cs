@@ -165,7 +165,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
     }
 
     public class Component : Object

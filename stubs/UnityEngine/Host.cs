@@ -87,7 +87,6 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray())
                 if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad && !go.isPrefab) DestroyNow(go);
             Application.loadedLevelName = scene.name;
-            Application.loadedLevel = scene.index;
             Show("scene", scene.name);
             building = true;
             try { if (scene.build != null) scene.build(); }
@@ -132,13 +131,11 @@ namespace UnityEngine
             GuiClick = null;
             QuitRequested = false;
             Application.loadedLevelName = string.Empty;
-            Application.loadedLevel = -1;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             Screen.width = 640;
             Screen.height = 1136;
             TouchScreenKeyboard.Current = null;
             AudioListener.volume = 1f;
-            AudioListener.pause = false;
         }
 
         // ---- queries ----

@@ -14,8 +14,7 @@ namespace UnityEngine
         /// <summary>Runs the routine at once up to its first yield, then once per frame after Update.</summary>
         public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine, null); }
 
-        /// <summary>By method name (private too; a method that returns no IEnumerator is just called, as Unity does);
-        /// StopCoroutine(name) stops it.</summary>
+        /// <summary>By method name (private too; a method that returns no IEnumerator is just called, as Unity does).</summary>
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null, false); }
 
         public Coroutine StartCoroutine(string methodName, object value) { return StartCoroutine(methodName, value, true); }
@@ -45,12 +44,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in Host.coroutines)
-                if (co.owner == (object)this && co.methodName == methodName) co.finished = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in Host.coroutines)
@@ -70,7 +63,6 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == (object)this && i.methodName == methodName); }
 
-        public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => i.owner == (object)this && i.methodName == methodName); }
     }
 
     public class YieldInstruction

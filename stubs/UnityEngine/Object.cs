@@ -56,12 +56,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object Instantiate(Object original)
-        {
-            GameObject go = SourceObject(original);
-            return Instantiate(original, go.transform.position, go.transform.rotation);
-        }
-
         /// <summary>
         /// Copies the GameObject (or a Component's GameObject), its children and all of its components'
         /// field values, private ones too. References to objects inside the copied hierarchy point to the

@@ -13,7 +13,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Quaternion localRotation { get { return localRot; } set { localRot = Quaternion.NormalizeSafe(value); } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -35,7 +34,6 @@ namespace UnityEngine
             get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); }
         }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -77,9 +75,7 @@ namespace UnityEngine
             Host.Refresh(gameObject, true);
         }
 
-        public int childCount { get { return children.Count; } }
 
-        public Transform GetChild(int index) { return children[index]; }
 
         /// <summary>A child by name, or a descendant by path "a/b" (inactive ones too).</summary>
         public Transform Find(string name)

@@ -32,16 +32,6 @@ namespace UnityEngine
         public byte[] bytes { get { return done && body != null ? body : new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
-        public Texture2D texture
-        {
-            get
-            {
-                var tex = new Texture2D(0, 0);
-                tex.LoadImage(bytes);
-                return tex;
-            }
-        }
-
         async Task Fetch(string address)
         {
             try

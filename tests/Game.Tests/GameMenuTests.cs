@@ -43,6 +43,10 @@ public class GameMenuTests
 		Host.GuiClick = "Remove Ads";
 		Host.RunFrame();
 		Assert.Equal("Ads Already Removed", EtceteraAndroid.OpenAlert.Message);
+		// Online, the screen's query for a product goes on to buy it, which answers unpaid.
+		Host.GuiClick = "2500 Coins";
+		Host.RunFrame();
+		Assert.Equal("Purchase failed: Payment not made for " + StoreEvent.TEN_MOVES_ID, EtceteraAndroid.OpenAlert.Message);
 		Assert.Equal(10, PlayerPrefs.GetInt("purchasedmoves"));
 
 		Game.Tap("close");

@@ -210,21 +210,7 @@ static class Game
 			Host.Reset();
 		else
 			TestHost.Fresh();
-		_PGS.CurrentProfile = new Profile();
-		_PGS.IsProfileOn = false;
-		SGS.CurrentTiller = new storedetails();
-		SGS.IsInReview = false;
-		Tiller.isBuyWindow = false;
-		GoogleIAB.Owned.Clear();
-		EtceteraAndroid.Alerts.Clear();
-		EtceteraAndroid.ReviewShown = false;
-		ChartboostAndroid.InitCount = 0;
-		PlayerProgram.SetUpDevice();
-		Scenes.RegisterAll();
-		if (!online)
-			Application.internetReachability = NetworkReachability.NotReachable;
-		Host.Load("0");
-		Host.Run(3f);
+		TestHost.Boot(online);
 		Tap("11_RegisterLetter");
 		Tap(mode);
 		return Host.Find("MainMenu").GetComponent<MainMenu_cs>();
@@ -247,13 +233,9 @@ static class Game
 		get { return SGS.CurrentTiller.scoreShown[SGS.ModeNo]; }
 	}
 
-	/// <summary>Taps the active object name, then runs a second (as the Player's tap).</summary>
 	public static void Tap(string name)
 	{
-		GameObject target = Host.Find(name);
-		Assert.True(target != null, name + " is not on screen");
-		Host.Tap(target);
-		Host.Run(1f);
+		TestHost.Tap(name);
 	}
 
 	/// <summary>Taps the button of colour, then waits until the flood's wave has ended.</summary>

@@ -1,4 +1,3 @@
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -11,34 +10,20 @@ public class PlayerStartTests
 	[Fact]
 	public void GuestReachesTheFirstClassicBoard()
 	{
-		CultureInfo culture = CultureInfo.CurrentCulture;
-		try
-		{
-			TestHost.Fresh();
-			IxlaVel.Gaming.Engine._PGS.CurrentProfile = new Profile();
-			SGS.CurrentTiller = new storedetails();
-			PlayerProgram.SetUpDevice();
-			Scenes.RegisterAll();
-			Host.Load("0");
-			Host.Run(3f);
-			Assert.Equal("StartProfileUI", Application.loadedLevelName);
+		TestHost.Fresh();
+		TestHost.Boot();
+		Assert.Equal("StartProfileUI", Application.loadedLevelName);
 
-			foreach (string name in new[] { "11_RegisterLetter", "Classic", "playgame" })
-			{
-				Host.Tap(Host.Find(name));
-				Host.Run(1f);
-			}
-
-			Assert.Equal("TillingGame", Application.loadedLevelName);
-			Assert.Equal(16, Tiller.box.GetLength(0));
-			Assert.Equal(16, Tiller.box.GetLength(1));
-			Tiller tiller = GameObject.Find("Z_camera").GetComponent<Tiller>();
-			Assert.Equal(36, tiller.moves);
-			Assert.Equal("01", tiller.levls.text);
-		}
-		finally
+		foreach (string name in new[] { "11_RegisterLetter", "Classic", "playgame" })
 		{
-			CultureInfo.CurrentCulture = culture;
+			TestHost.Tap(name);
 		}
+
+		Assert.Equal("TillingGame", Application.loadedLevelName);
+		Assert.Equal(16, Tiller.box.GetLength(0));
+		Assert.Equal(16, Tiller.box.GetLength(1));
+		Tiller tiller = GameObject.Find("Z_camera").GetComponent<Tiller>();
+		Assert.Equal(36, tiller.moves);
+		Assert.Equal("01", tiller.levls.text);
 	}
 }

@@ -12,14 +12,8 @@ using Xunit;
 /// Issue 4: sign-up, log-in and profile screens against the game-server stand-in, through the Player's
 /// scene builders (StartProfileUI with ProfileSettings and CreateProfile, mainmenu with ProfileMainMenu).
 /// </summary>
-public class ProfileTests : IDisposable
+public class ProfileTests
 {
-	// The log-in state is static: the other tests get it as a new run has it.
-	public void Dispose()
-	{
-		NewRun();
-	}
-
 	// ---------------------------------------------------------------- log-in screen
 
 	[Fact]
@@ -66,7 +60,7 @@ public class ProfileTests : IDisposable
 
 		// The next start: the saved profile is logged in, so the log-in screen enters the game at once.
 		Host.Reset();
-		Boot();
+		TestHost.Boot();
 		Assert.Equal("ModeSelection", Application.loadedLevelName);
 		Assert.Equal("Dan", _PGS.CurrentProfile.FirstName);
 		Assert.Equal("Login", _PGS.CurrentProfile.Status);
@@ -216,33 +210,12 @@ public class ProfileTests : IDisposable
 	static void StartAtLogIn()
 	{
 		TestHost.Fresh();
-		PlayerProgram.SetUpDevice();
 		IxlaVel.Gaming.Engine.GoKart._WebServiceManagerBase.ServiceURL = Server.Start();
 		lock (Server.Accounts)
 			Server.Accounts.Clear();
 		Server.VerificationGrace = TimeSpan.FromDays(3);
-		Boot();
+		TestHost.Boot();
 		Assert.Equal("StartProfileUI", Application.loadedLevelName);
-	}
-
-	/// <summary>Starts the game from scene 0 as a new run does (the saved profile stays).</summary>
-	static void Boot()
-	{
-		NewRun();
-		Scenes.RegisterAll();
-		Host.Load("0");
-		Host.Run(3f);
-	}
-
-	static void NewRun()
-	{
-		EtceteraAndroid.Alerts.Clear();
-		FacebookAndroid.SetAccount(null, null, null, null);
-		_PGS.CurrentProfile = new Profile();
-		_PGS.IsLoadGame = _PGS.IsProfileChangeCall = _PGS.IsLoginForScreen = _PGS.IsFBLoaded = false;
-		_PGS.IsUIAccess = true;
-		CreateProfile.FirstName = CreateProfile.LastName = CreateProfile.EMailID = CreateProfile.Password = CreateProfile.RetypePassword = string.Empty;
-		SGS.CurrentTiller = new storedetails();
 	}
 
 	static void AddAccount(string email, bool verified)
@@ -267,10 +240,7 @@ public class ProfileTests : IDisposable
 
 	static void Tap(string name)
 	{
-		GameObject target = Host.Find(name);
-		Assert.True(target != null, name + " is not on screen");
-		Host.Tap(target);
-		Host.Run(1f);
+		TestHost.Tap(name);
 	}
 
 	/// <summary>Taps a field and types text on the keyboard it opens, then Done.</summary>
