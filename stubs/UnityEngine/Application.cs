@@ -140,7 +140,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes { get; internal set; }
     }
 
     /// <summary>Files under the "Resources" folder beside the running assembly: .txt gives a TextAsset,
@@ -155,10 +154,7 @@ namespace UnityEngine
             if (cache.TryGetValue(path, out asset)) return asset;
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
             if (File.Exists(file + ".txt"))
-            {
-                byte[] bytes = File.ReadAllBytes(file + ".txt");
-                asset = new TextAsset { text = File.ReadAllText(file + ".txt"), bytes = bytes };
-            }
+                asset = new TextAsset { text = File.ReadAllText(file + ".txt") };
             else
             {
                 foreach (string ext in new[] { ".png", ".jpg" })

@@ -75,7 +75,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in Host.objects.ToArray())
             {
-                if (!go.InScene || !go.activeInHierarchy) continue;
+                if (!go.Live) continue;
                 foreach (Component c in go.components.ToArray())
                 {
                     var a = c as Animation;

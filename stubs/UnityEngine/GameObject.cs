@@ -66,6 +66,8 @@ namespace UnityEngine
         }
 
         internal bool InScene { get { return !destroyed && !ownTransform.root.gameObject.isPrefab; } }
+        /// <summary>In the scene and active in the hierarchy: what Find, frames and cameras see.</summary>
+        internal bool Live { get { return InScene && activeInHierarchy; } }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -145,7 +147,7 @@ namespace UnityEngine
             string[] parts = name.Trim('/').Split('/');
             foreach (GameObject go in Host.objects.ToArray())
             {
-                if (!go.InScene || !go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
+                if (!go.Live || go.name != parts[parts.Length - 1]) continue;
                 Transform t = go.transform;
                 int i = parts.Length - 2;
                 for (; i >= 0; i--)
@@ -161,7 +163,7 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag)
         {
             foreach (GameObject go in Host.objects.ToArray())
-                if (go.InScene && go.activeInHierarchy && go.tag == tag) return go;
+                if (go.Live && go.tag == tag) return go;
             return null;
         }
 

@@ -221,14 +221,14 @@ namespace UnityEngine
 
         static bool IsLive(MonoBehaviour mb)
         {
-            return !mb.destroyed && mb.awoken && mb.enabledFlag && mb.gameObject.InScene && mb.gameObject.activeInHierarchy;
+            return !mb.destroyed && mb.awoken && mb.enabledFlag && mb.gameObject.Live;
         }
 
         static List<MonoBehaviour> LiveBehaviours()
         {
             var live = new List<MonoBehaviour>();
             foreach (GameObject go in objects.ToArray())
-                if (go.InScene && go.activeInHierarchy)
+                if (go.Live)
                     foreach (Component c in go.components)
                     {
                         var mb = c as MonoBehaviour;
@@ -252,12 +252,12 @@ namespace UnityEngine
             var mb = c as MonoBehaviour;
             if (building || mb == null || mb.destroyed) return;
             GameObject go = mb.gameObject;
-            if (!mb.awoken && go.InScene && go.activeInHierarchy)
+            if (!mb.awoken && go.Live)
             {
                 mb.awoken = true;
                 CallLifecycle(mb, "Awake");
             }
-            bool on = mb.awoken && !mb.destroyed && mb.enabledFlag && go.InScene && go.activeInHierarchy;
+            bool on = mb.awoken && !mb.destroyed && mb.enabledFlag && go.Live;
             if (on && !mb.onEnabled) { mb.onEnabled = true; CallLifecycle(mb, "OnEnable"); }
             else if (!on && mb.onEnabled) { mb.onEnabled = false; CallLifecycle(mb, "OnDisable"); }
             if (!go.activeInHierarchy) mb.StopAllCoroutines();

@@ -114,7 +114,7 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             GameObject target = Host.Pointer;
-            if (target == null || !target.InScene || !target.activeInHierarchy) return false;
+            if (target == null || !target.Live) return false;
             if (FromCameraNotSeeing(ray, target.transform.position)) return false;
             Collider collider = target.GetComponent<Collider>() ?? target.AddComponent<BoxCollider>();
             if (!collider.enabled) return false;

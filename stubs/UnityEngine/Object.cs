@@ -50,7 +50,7 @@ namespace UnityEngine
         public static Object FindObjectOfType(Type type)
         {
             foreach (GameObject go in Host.objects.ToArray())
-                if (go.InScene && go.activeInHierarchy)
+                if (go.Live)
                     foreach (Component c in go.components)
                         if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;

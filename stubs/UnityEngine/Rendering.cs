@@ -39,7 +39,7 @@ namespace UnityEngine
             {
                 var found = new List<Camera>();
                 foreach (GameObject go in Host.objects.ToArray())
-                    if (go.InScene && go.activeInHierarchy)
+                    if (go.Live)
                         foreach (Component c in go.components)
                             if (c is Camera && ((Camera)c).enabled && !c.destroyed) found.Add((Camera)c);
                 return found.ToArray();
@@ -106,7 +106,7 @@ namespace UnityEngine
             Camera[] cameras = Camera.allCameras;
             foreach (GameObject go in Host.objects.ToArray())
             {
-                if (!go.InScene || !go.activeInHierarchy) continue;
+                if (!go.Live) continue;
                 foreach (Component c in go.components.ToArray())
                 {
                     var r = c as Renderer;
