@@ -100,39 +100,23 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public static class Physics
     {
         /// <summary>Hits Host.Pointer when it is set, active and its collider (a BoxCollider is added when it has
-        /// none) is enabled, unless the ray starts at a camera that cannot see it (each camera shows its own part
+        /// none) is enabled, unless the ray comes from a camera that cannot see it (each camera shows its own part
         /// of the scene); the distance is not checked.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
         {
             hitInfo = new RaycastHit();
             GameObject target = Host.Pointer;
             if (target == null || !target.Live) return false;
-            if (FromCameraNotSeeing(ray, target.transform.position)) return false;
+            if (ray.from != null && !ray.from.Sees(target.transform.position)) return false;
             Collider collider = target.GetComponent<Collider>() ?? target.AddComponent<BoxCollider>();
             if (!collider.enabled) return false;
             hitInfo.collider = collider;
-            hitInfo.point = target.transform.position;
-            hitInfo.distance = Vector3.Distance(ray.origin, hitInfo.point);
             return true;
-        }
-
-        static bool FromCameraNotSeeing(Ray ray, Vector3 point)
-        {
-            foreach (GameObject go in Host.objects.ToArray())
-            {
-                Camera cam = go.InScene ? go.GetComponent<Camera>() : null;
-                if (cam != null && Vector3.Distance(cam.transform.position, ray.origin) < 1f && !cam.Sees(point))
-                    return true;
-            }
-            return false;
         }
     }
 

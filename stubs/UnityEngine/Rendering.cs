@@ -69,10 +69,12 @@ namespace UnityEngine
             Vector2 half = HalfView;
             float nx = position.x / Screen.width * 2 - 1, ny = position.y / Screen.height * 2 - 1;
             Quaternion rot = transform.rotation;
-            if (orthographic)
-                return new Ray(transform.position + rot * new Vector3(nx * half.x, ny * half.y, nearClipPlane), rot * Vector3.forward);
             Vector3 dir = rot * new Vector3(nx * half.x, ny * half.y, 1);
-            return new Ray(transform.position + dir * nearClipPlane, dir);
+            Ray ray = orthographic
+                ? new Ray(transform.position + rot * new Vector3(nx * half.x, ny * half.y, nearClipPlane), rot * Vector3.forward)
+                : new Ray(transform.position + dir * nearClipPlane, dir);
+            ray.from = this;
+            return ray;
         }
 
         /// <summary>True when position is on the screen and between the clip planes.</summary>

@@ -248,8 +248,10 @@ namespace UnityEngine
     public struct Ray
     {
         Vector3 o, d;
+        /// <summary>The camera whose ScreenPointToRay made the ray (not a Unity member; Physics.Raycast reads it).</summary>
+        internal Camera from;
 
-        public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
+        public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; from = null; }
 
         public Vector3 origin { get { return o; } set { o = value; } }
         public Vector3 direction { get { return d; } set { d = value.normalized; } }
