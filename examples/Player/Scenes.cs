@@ -180,7 +180,6 @@ public static class Scenes
         pm.TMDialogBoxText = Text("TMDialogBoxText", "", dialog);
         Button("05_Proceed", dialog, "PROCEED");
         Button("04_Back", dialog, "BACK");
-        pm.FontMat = new Material[2];
         Wire(pm, profile);
         Wire(mm, menu, "bumpo", "rumpo", "tempo", "tempol", "temposelec");
 
@@ -374,7 +373,7 @@ public static class Scenes
                     f.SetValue(c, new[] { Color.red, Color.green, Color.cyan, Color.magenta, Color.yellow });
                 continue;
             }
-            if (v != null && !v.Equals(null)) continue;
+            if (v != null) continue;
             if (t == typeof(GameObject)) f.SetValue(c, Obj(f.Name, parent));
             else if (t == typeof(Transform)) f.SetValue(c, Obj(f.Name, parent).transform);
             else if (t == typeof(TextMesh)) f.SetValue(c, Text(f.Name, "", parent));

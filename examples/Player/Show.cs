@@ -75,7 +75,8 @@ public static class Show
         return rows;
     }
 
-    static readonly Quaternion[] faces = { Quaternion.Euler(0, 0, 0), Quaternion.Euler(90, 0, 0), Quaternion.Euler(0, 180, 0),
+    /// <summary>The rotation that shows colour k (Tiller's rot_val).</summary>
+    public static readonly Quaternion[] Faces = { Quaternion.Euler(0, 0, 0), Quaternion.Euler(90, 0, 0), Quaternion.Euler(0, 180, 0),
                                            Quaternion.Euler(270, 0, 0), Quaternion.Euler(0, 90, 0), Quaternion.Euler(0, 270, 0) };
 
     /// <summary>
@@ -84,8 +85,8 @@ public static class Show
     /// </summary>
     public static int Colour(GameObject cell)
     {
-        for (int k = 0; k < faces.Length; k++)
-            if (cell.transform.rotation == faces[k])
+        for (int k = 0; k < Faces.Length; k++)
+            if (cell.transform.rotation == Faces[k])
                 return k;
         return cell.GetComponent<Logic>().colornumber;
     }

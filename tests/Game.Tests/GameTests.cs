@@ -194,14 +194,12 @@ public class GameTests
 
 /// <summary>
 /// Reaches the game's screens as the Player does (a guest, from scene 0) and reads or sets the board through
-/// Tiller. Colour k shows as the rotation Faces[k] and is tapped with Buttons[k], as Tiller's rot_val and
+/// Tiller. Colour k shows as the rotation Show.Faces[k] and is tapped with Buttons[k], as Tiller's rot_val and
 /// button switch have it.
 /// </summary>
 static class Game
 {
 	public static readonly string[] Buttons = { "4Magenta", "1Red", "2Cyan", "3Green", "6Yellow", "5Blue" };
-	static readonly Quaternion[] Faces = { Quaternion.Euler(0, 0, 0), Quaternion.Euler(90, 0, 0), Quaternion.Euler(0, 180, 0),
-		Quaternion.Euler(270, 0, 0), Quaternion.Euler(0, 90, 0), Quaternion.Euler(0, 270, 0) };
 
 	/// <summary>A new run (with an empty data folder unless keepData) up to the main menu of mode.</summary>
 	public static MainMenu_cs Menu(string mode = "Classic", bool keepData = false, bool online = true)
@@ -308,11 +306,11 @@ static class Game
 					continue;
 				Logic cell = Tiller.box[i, j].GetComponent<Logic>();
 				cell.colornumber = paint(i, j);
-				cell.transform.rotation = Faces[cell.colornumber];
+				cell.transform.rotation = Show.Faces[cell.colornumber];
 				cell.checker = cell.gameoverchecker = i + j == 0;
 			}
 		t.colorvalue = paint(0, 0);
-		t.pallanRotation = Faces[paint(0, 0)];
+		t.pallanRotation = Show.Faces[paint(0, 0)];
 		Host.Run(0.5f);
 	}
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 namespace IxlaVel.Gaming.Engine
@@ -30,8 +29,8 @@ namespace IxlaVel.Gaming.Engine
 		}
 
 		/// <summary>
-		/// Calls the method named after the notification on each of its observers, passing the
-		/// notification when the method takes one argument. Destroyed observers are dropped.
+		/// Sends the notification to each of its observers by the message named after it (the method
+		/// gets the notification when it takes one argument). Destroyed observers are dropped.
 		/// </summary>
 		public static void PostNotification(Notification notification)
 		{
@@ -43,28 +42,8 @@ namespace IxlaVel.Gaming.Engine
 			list.RemoveAll(observer => observer == null);
 			foreach (Component observer in list.ToArray())
 			{
-				MethodInfo method = FindMethod(observer.GetType(), notification.Name);
-				if (method == null)
-				{
-					continue;
-				}
-				method.Invoke(observer, method.GetParameters().Length == 1 ? new object[] { notification } : null);
+				observer.SendMessage(notification.Name, notification);
 			}
-		}
-
-		static MethodInfo FindMethod(System.Type type, string name)
-		{
-			for (; type != null; type = type.BaseType)
-			{
-				foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (method.Name == name && method.GetParameters().Length <= 1)
-					{
-						return method;
-					}
-				}
-			}
-			return null;
 		}
 	}
 
