@@ -91,8 +91,17 @@ public class InApp_Events : MonoBehaviour
 		EtceteraAndroid.showAlert("Purchase", restored ? "Purchases Restored" : "No Purchase To Restore", "OK");
 	}
 
+	/// <summary>
+	/// Ends what the in-app screen asked for, so a later inventory result is not taken for it.
+	/// </summary>
 	void queryInventoryFailed(string error)
 	{
+		InApp_purchase screen = FindObjectOfType(typeof(InApp_purchase)) as InApp_purchase;
+		if (screen != null)
+		{
+			screen.product_ID = null;
+			screen.restore_it = false;
+		}
 		Finish();
 		EtceteraAndroid.showAlert("Purchase", "Restore failed: " + error, "OK");
 	}

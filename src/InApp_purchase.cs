@@ -70,6 +70,7 @@ public class InApp_purchase : MonoBehaviour
 			}
 			else
 			{
+				product_ID = null;
 				EtceteraAndroid.showAlert("Purchase","Ads Already Removed","OK");
 			}
 			

@@ -1478,7 +1478,7 @@ public class Tiller : MonoBehaviour
         
         GetComponent<AudioSource>().Stop();
         gameoverwindow.GetComponent<AudioSource>().Play();
-        if (int.Parse(SystemInfo.operatingSystem.Substring(10, 1)) < 6)
+        if (int.Parse(SystemInfo.operatingSystem.Substring(11, 1)) < 6)
         {
             shre.text = "Tell a Friend";
         }

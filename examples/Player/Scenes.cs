@@ -59,13 +59,15 @@ public static class Scenes
         ps.IsCloseButton = true;
         ps.SignUpParent = signup;
 
+        // A field's text carries the name of its background, which the code tests, as a touch on the text
+        // reaches the field; so show prints the name that tap takes.
         ps.MLLoginTitle = Text("MLLoginTitle", "LOG IN", login);
         ps.MLEMailLIHeading = Text("MLEMailLIHeading", "EMAIL ID", login);
         Button("BGEMailLI", login);
-        cp.EMailIDLI = Text("EMailIDLI", "VALID EMAIL ID", login);
+        cp.EMailIDLI = Text("BGEMailLI", "VALID EMAIL ID", login);
         ps.MLPasswordLIHeading = Text("MLPasswordLIHeading", "PASSWORD", login);
         Button("BGPasswordLI", login);
-        cp.PasswordLI = Text("PasswordLI", "********", login);
+        cp.PasswordLI = Text("BGPasswordLI", "********", login);
         ps.MLForgetLink = Text("05_ForgetPassword", "Forgot password?", login);
         ps.MLLoginButton = Text("06_Log In", "LOG IN", login);
         ps.MLORText = Text("MLORText", "OR", login);
@@ -79,19 +81,19 @@ public static class Scenes
         ps.MLSignupTitle = Text("MLSignupTitle", "SIGN UP", signup);
         ps.MLFirstNameHeading = Text("MLFirstNameHeading", "FIRST NAME", signup);
         Button("BGFName", signup);
-        cp.FirstNameSU = Text("FirstNameSU", "FIRST NAME", signup);
+        cp.FirstNameSU = Text("BGFName", "FIRST NAME", signup);
         ps.MLLastNameHeading = Text("MLLastNameHeading", "LAST NAME", signup);
         Button("BGLName", signup);
-        cp.LastNameSU = Text("LastNameSU", "LAST NAME", signup);
+        cp.LastNameSU = Text("BGLName", "LAST NAME", signup);
         ps.MLEMailSUHeading = Text("MLEMailSUHeading", "EMAIL ID", signup);
         Button("BGEMail", signup);
-        cp.EMailIDSU = Text("EMailIDSU", "VALID EMAIL ID", signup);
+        cp.EMailIDSU = Text("BGEMail", "VALID EMAIL ID", signup);
         ps.MLPasswordSUHeading = Text("MLPasswordSUHeading", "PASSWORD", signup);
         Button("BGPassword", signup);
-        cp.PasswordSU = Text("PasswordSU", "********", signup);
+        cp.PasswordSU = Text("BGPassword", "********", signup);
         ps.MLRetypePasswordSUHeading = Text("MLRetypePasswordSUHeading", "RETYPE PASSWORD", signup);
         Button("BGRetypePassword", signup);
-        cp.RetypePasswordSU = Text("RetypePasswordSU", "********", signup);
+        cp.RetypePasswordSU = Text("BGRetypePassword", "********", signup);
         ps.MLBackButton = Text("08_Back", "BACK", signup);
         ps.MLSubmitButton = Text("09_Submit", "SUBMIT", signup);
         ps.CloseCreateProfile = Button("15_CloseButton", signup, "X");
@@ -167,12 +169,12 @@ public static class Scenes
         pm.PInfoCloseButton = Button("08_CloseButton", info, "X");
         GameObject edit = pm.GroupEditProfileInfo = Obj("GroupEditProfileInfo", profile);
         pm.MLEditProfileTitle = Text("MLEditProfileTitle", "EDIT PROFILE", edit);
-        Button("BGFName", edit); pm.TMFirstName = Text("TMFirstName", "", edit);
-        Button("BGLName", edit); pm.TMLastName = Text("TMLastName", "", edit);
+        Button("BGFName", edit); pm.TMFirstName = Text("BGFName", "", edit);
+        Button("BGLName", edit); pm.TMLastName = Text("BGLName", "", edit);
         pm.MLChangePasswordText = Text("MLChangePasswordText", "CHANGE PASSWORD", edit);
-        Button("BGOPassword", edit); pm.TMOldPassword = Text("TMOldPassword", "********", edit);
-        Button("BGNPassword", edit); pm.TMNewPassword = Text("TMNewPassword", "********", edit);
-        Button("BGRTNPassword", edit); pm.TMRetypePassword = Text("TMRetypePassword", "********", edit);
+        Button("BGOPassword", edit); pm.TMOldPassword = Text("BGOPassword", "********", edit);
+        Button("BGNPassword", edit); pm.TMNewPassword = Text("BGNPassword", "********", edit);
+        Button("BGRTNPassword", edit); pm.TMRetypePassword = Text("BGRTNPassword", "********", edit);
         Button("10_Confirm", edit, "CONFIRM");
         Button("11_Cancel", edit, "CANCEL");
         pm.PInfoEditCloseButton = Button("12_CloseButton", edit, "X");

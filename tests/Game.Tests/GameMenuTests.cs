@@ -43,6 +43,11 @@ public class GameMenuTests
 		Host.GuiClick = "Remove Ads";
 		Host.RunFrame();
 		Assert.Equal("Ads Already Removed", EtceteraAndroid.OpenAlert.Message);
+		// The store's restore after that answer restores; it buys nothing.
+		int billing = Game.Count("[billing] ");
+		Game.Tap("RestorePurchase");
+		Assert.Equal("Purchases Restored", EtceteraAndroid.OpenAlert.Message);
+		Assert.Equal(billing, Game.Count("[billing] "));
 		// Online, the screen's query for a product goes on to buy it, which answers unpaid.
 		Host.GuiClick = "2500 Coins";
 		Host.RunFrame();

@@ -84,6 +84,8 @@ public class GameTests
 		Assert.Equal("Game Over...!!", t.gamecongarts.text);
 		Assert.Equal("00160", t.scorefont.text);
 		Assert.Equal(ads + 1, Game.Count("[ad] "));
+		Assert.Equal("Tell a Friend", t.shre.text);
+		Assert.Equal(0, Game.Count("[exception] "));
 		Game.Tap("share");
 		Assert.Contains(Host.Shown, line => line.StartsWith("[share] ") && line.Contains("Color Contagious"));
 

@@ -243,9 +243,10 @@ public class ProfileTests
 		TestHost.Tap(name);
 	}
 
-	/// <summary>Taps a field and types text on the keyboard it opens, then Done.</summary>
+	/// <summary>Taps a field by the name that show prints for it and types text on the keyboard it opens, then Done.</summary>
 	static void Type(string field, string text)
 	{
+		Assert.Contains(Show.Texts(), line => line.StartsWith(field + ": "));
 		Tap(field);
 		TouchScreenKeyboard.Current.text = text;
 		Host.RunFrame();
