@@ -59,15 +59,11 @@ public static class Scenes
         ps.IsCloseButton = true;
         ps.SignUpParent = signup;
 
-        // A field's text carries the name of its background, which the code tests, as a touch on the text
-        // reaches the field; so show prints the name that tap takes.
         ps.MLLoginTitle = Text("MLLoginTitle", "LOG IN", login);
         ps.MLEMailLIHeading = Text("MLEMailLIHeading", "EMAIL ID", login);
-        Button("BGEMailLI", login);
-        cp.EMailIDLI = Text("BGEMailLI", "VALID EMAIL ID", login);
+        cp.EMailIDLI = Field("BGEMailLI", "VALID EMAIL ID", login);
         ps.MLPasswordLIHeading = Text("MLPasswordLIHeading", "PASSWORD", login);
-        Button("BGPasswordLI", login);
-        cp.PasswordLI = Text("BGPasswordLI", "********", login);
+        cp.PasswordLI = Field("BGPasswordLI", "********", login);
         ps.MLForgetLink = Text("05_ForgetPassword", "Forgot password?", login);
         ps.MLLoginButton = Text("06_Log In", "LOG IN", login);
         ps.MLORText = Text("MLORText", "OR", login);
@@ -80,20 +76,15 @@ public static class Scenes
 
         ps.MLSignupTitle = Text("MLSignupTitle", "SIGN UP", signup);
         ps.MLFirstNameHeading = Text("MLFirstNameHeading", "FIRST NAME", signup);
-        Button("BGFName", signup);
-        cp.FirstNameSU = Text("BGFName", "FIRST NAME", signup);
+        cp.FirstNameSU = Field("BGFName", "FIRST NAME", signup);
         ps.MLLastNameHeading = Text("MLLastNameHeading", "LAST NAME", signup);
-        Button("BGLName", signup);
-        cp.LastNameSU = Text("BGLName", "LAST NAME", signup);
+        cp.LastNameSU = Field("BGLName", "LAST NAME", signup);
         ps.MLEMailSUHeading = Text("MLEMailSUHeading", "EMAIL ID", signup);
-        Button("BGEMail", signup);
-        cp.EMailIDSU = Text("BGEMail", "VALID EMAIL ID", signup);
+        cp.EMailIDSU = Field("BGEMail", "VALID EMAIL ID", signup);
         ps.MLPasswordSUHeading = Text("MLPasswordSUHeading", "PASSWORD", signup);
-        Button("BGPassword", signup);
-        cp.PasswordSU = Text("BGPassword", "********", signup);
+        cp.PasswordSU = Field("BGPassword", "********", signup);
         ps.MLRetypePasswordSUHeading = Text("MLRetypePasswordSUHeading", "RETYPE PASSWORD", signup);
-        Button("BGRetypePassword", signup);
-        cp.RetypePasswordSU = Text("BGRetypePassword", "********", signup);
+        cp.RetypePasswordSU = Field("BGRetypePassword", "********", signup);
         ps.MLBackButton = Text("08_Back", "BACK", signup);
         ps.MLSubmitButton = Text("09_Submit", "SUBMIT", signup);
         ps.CloseCreateProfile = Button("15_CloseButton", signup, "X");
@@ -169,12 +160,12 @@ public static class Scenes
         pm.PInfoCloseButton = Button("08_CloseButton", info, "X");
         GameObject edit = pm.GroupEditProfileInfo = Obj("GroupEditProfileInfo", profile);
         pm.MLEditProfileTitle = Text("MLEditProfileTitle", "EDIT PROFILE", edit);
-        Button("BGFName", edit); pm.TMFirstName = Text("BGFName", "", edit);
-        Button("BGLName", edit); pm.TMLastName = Text("BGLName", "", edit);
+        pm.TMFirstName = Field("BGFName", "", edit);
+        pm.TMLastName = Field("BGLName", "", edit);
         pm.MLChangePasswordText = Text("MLChangePasswordText", "CHANGE PASSWORD", edit);
-        Button("BGOPassword", edit); pm.TMOldPassword = Text("BGOPassword", "********", edit);
-        Button("BGNPassword", edit); pm.TMNewPassword = Text("BGNPassword", "********", edit);
-        Button("BGRTNPassword", edit); pm.TMRetypePassword = Text("BGRTNPassword", "********", edit);
+        pm.TMOldPassword = Field("BGOPassword", "********", edit);
+        pm.TMNewPassword = Field("BGNPassword", "********", edit);
+        pm.TMRetypePassword = Field("BGRTNPassword", "********", edit);
         Button("10_Confirm", edit, "CONFIRM");
         Button("11_Cancel", edit, "CANCEL");
         pm.PInfoEditCloseButton = Button("12_CloseButton", edit, "X");
@@ -324,6 +315,14 @@ public static class Scenes
         if (tag != null) go.tag = tag;
         if (label != null) go.AddComponent<exSpriteFont>().text = label;
         return go;
+    }
+
+    // A form field: its background, which the code tests by name, and its text under the same name, as a touch
+    // on the text reaches the field; so show prints the name that tap takes.
+    static TextMesh Field(string name, string text, GameObject parent)
+    {
+        Button(name, parent);
+        return Text(name, text, parent);
     }
 
     static TextMesh Text(string name, string text, GameObject parent)
