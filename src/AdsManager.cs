@@ -37,6 +37,6 @@ public class AdsManager : MonoBehaviour
         }
 
         Debug.Log("ChartBoost Add Called");
-        ChartboostAndroid.showInterstitial("default");
+        ChartboostAndroid.showInterstitial(placement);
     }
 }

@@ -2,8 +2,15 @@ using UnityEngine;
 public class AudioA : MonoBehaviour {
 
 	string scenename;
+	static AudioA instance;
 
 	void Start () {
+		// A return to this scene makes a second copy, which is destroyed so the music plays once.
+		if (instance != null && instance != this) {
+			Destroy (gameObject);
+			return;
+		}
+		instance = this;
 		DontDestroyOnLoad (gameObject);		
 		GetComponent<AudioSource> ().Play ();
 		if (Application.loadedLevelName == "TillingGame" || Application.loadedLevelName=="Scenec0") {

@@ -12,6 +12,10 @@ public class ChangeScene : MonoBehaviour {
 		void Start () {
 				EtceteraAndroidManager.alertButtonClickedEvent += ShiftScene;
 		}
+
+		void OnDestroy () {
+				EtceteraAndroidManager.alertButtonClickedEvent -= ShiftScene;
+		}
 	
 		// Update is called once per frame
 		void Update () {

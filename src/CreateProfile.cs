@@ -298,9 +298,7 @@ public class CreateProfile : MonoBehaviour
         {
             if (transform.localPosition.y != 0)
             {
-                // Here the world position is set from local coordinates, so the return to zero
-                // matches the move up only while the parent sits at the origin.
-                transform.position = new Vector3(transform.localPosition.x, Mathf.Lerp(transform.localPosition.y, 0, 0.2f), transform.localPosition.z);
+                transform.localPosition = new Vector3(transform.localPosition.x, Mathf.Lerp(transform.localPosition.y, 0, 0.2f), transform.localPosition.z);
             }
         }
 

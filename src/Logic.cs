@@ -70,7 +70,10 @@ public class Logic : MonoBehaviour {
 				{
 					gameObject.GetComponent<AudioSource>().volume=((1f/((create.levelshifter-1)*2-(Box_num-1f))));
 				}
-				gameObject.GetComponent<AudioSource>().Play();
+				// The sound starts on the first frame of the return only; later frames find waithis
+				// already queued.
+				if (!IsInvoking("waithis"))
+					gameObject.GetComponent<AudioSource>().Play();
 				transform.rotation = Quaternion.Lerp(transform.rotation, roat, 0.5f);
 				// This is queued every frame while bck and time_a hold. After 0.1 s waithis clears
 				// time_a, which ends this branch.

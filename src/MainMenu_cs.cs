@@ -428,7 +428,7 @@ public class MainMenu_cs : MonoBehaviour {
                     Anibut.GetComponent<Animation>().Play("playgameRev");
                 }
             }
-			else if (_PGS.CurrentProfile.isGameComplete == false || _PGS.CurrentProfile.isGameCompletePattern == false)
+			else if ((_PGS.CurrentProfile.isGameComplete == false && SGS.ModeNo == 0) || (_PGS.CurrentProfile.isGameCompletePattern == false && SGS.ModeNo == 1))
 			{
 				PlayerPrefs.SetInt("ResumeGame"+SGS.ModeNo.ToString(), 0);
 				
@@ -438,8 +438,10 @@ public class MainMenu_cs : MonoBehaviour {
 			{
 				SGS.CurrentTiller.SetDefaultGame(SGS.ModeNo);
 				PlayerPrefs.SetInt("ResumeGame"+SGS.ModeNo.ToString(), 0);
-				_PGS.CurrentProfile.isGameComplete = false;
-				_PGS.CurrentProfile.isGameCompletePattern = false;
+				if (SGS.ModeNo == 0)
+					_PGS.CurrentProfile.isGameComplete = false;
+				else
+					_PGS.CurrentProfile.isGameCompletePattern = false;
 				SGS.CurrentTiller.gameoveconUpdate[SGS.ModeNo] = false;
 				tempo = null;
                 Upevent = false;
@@ -845,7 +847,7 @@ public class MainMenu_cs : MonoBehaviour {
                     {
                         originally.transform.localScale = new Vector3(1.3f, 1f, 0.5f);
                     }
-                    originally.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                    originally.transform.localRotation = Quaternion.identity;
                 }
                 
 		yield return new WaitForSeconds(0.3f);

@@ -214,7 +214,7 @@ public class ProfileMainMenu : MonoBehaviour
 
                         if (!string.IsNullOrEmpty(TMLastName.text))
                         {
-                            keyboard.text = FirstName = TMLastName.text;
+                            keyboard.text = LastName = TMLastName.text;
                         }
 
                         isMoveScreen = true;
@@ -360,7 +360,7 @@ public class ProfileMainMenu : MonoBehaviour
                         TMFirstName.text = _PGS.CurrentProfile.FirstName;
                         TMLastName.text = _PGS.CurrentProfile.LastName;
 
-                        FirstName =LastName= string.Empty;
+                        FirstName =LastName= OldPassword = NewPassword = RetypePassword = string.Empty;
                        
                         if (keyboard != null)
                         { keyboard.active = false; }
@@ -395,11 +395,13 @@ public class ProfileMainMenu : MonoBehaviour
                         if (string.IsNullOrEmpty(TMFirstName.text.Trim()))
                         {
                             message = MultilingualManager.GetRegionalText("205", _PGS.Language).Message;
+                            Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
                             return;
                         }
                         if (string.IsNullOrEmpty(TMLastName.text.Trim()))
                         {
                             message = MultilingualManager.GetRegionalText("206", _PGS.Language).Message;
+                            Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
                             return;
                         }
 
@@ -415,7 +417,7 @@ public class ProfileMainMenu : MonoBehaviour
                             {
                                 if (System.Convert.ToInt32(FirstName.ToCharArray()[i]) > 255)
                                 {
-                                    FirstName.Remove(i, 1);
+                                    FirstName = FirstName.Remove(i--, 1);
                                 }
                             }
 
@@ -423,7 +425,7 @@ public class ProfileMainMenu : MonoBehaviour
                             {
                                 if (System.Convert.ToInt32(LastName.ToCharArray()[i]) > 255)
                                 {
-                                    LastName.Remove(i, 1);
+                                    LastName = LastName.Remove(i--, 1);
                                 }
                             }                           
                             
@@ -434,7 +436,7 @@ public class ProfileMainMenu : MonoBehaviour
                             message = MultilingualManager.GetRegionalText(statusCode.ToString(), _PGS.Language).Message;
 
                             if (statusCode == 302)
-                            { proceed = false; }
+                            { proceed = false; Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!"); }
 
                             FirstName = string.Empty;
                             LastName = string.Empty;
@@ -452,7 +454,7 @@ public class ProfileMainMenu : MonoBehaviour
                             {
                                 if (System.Convert.ToInt32(FirstName.ToCharArray()[i]) > 255)
                                 {
-                                    FirstName.Remove(i, 1);
+                                    FirstName = FirstName.Remove(i--, 1);
                                 }
                             }
 
@@ -460,7 +462,7 @@ public class ProfileMainMenu : MonoBehaviour
                             {
                                 if (System.Convert.ToInt32(LastName.ToCharArray()[i]) > 255)
                                 {
-                                    LastName.Remove(i, 1);
+                                    LastName = LastName.Remove(i--, 1);
                                 }
                             }                           
 
@@ -476,7 +478,7 @@ public class ProfileMainMenu : MonoBehaviour
                             {
                                 if (System.Convert.ToInt32(OldPassword.ToCharArray()[i]) > 255)
                                 {
-                                    OldPassword.Remove(i, 1);
+                                    OldPassword = OldPassword.Remove(i--, 1);
                                 }
                             }
 
@@ -484,7 +486,7 @@ public class ProfileMainMenu : MonoBehaviour
                             {
                                 if (System.Convert.ToInt32(NewPassword.ToCharArray()[i]) > 255)
                                 {
-                                    NewPassword.Remove(i, 1);
+                                    NewPassword = NewPassword.Remove(i--, 1);
                                 }
                             }
 
@@ -492,7 +494,7 @@ public class ProfileMainMenu : MonoBehaviour
                             {
                                 if (System.Convert.ToInt32(RetypePassword.ToCharArray()[i]) > 255)
                                 {
-                                    RetypePassword.Remove(i, 1);
+                                    RetypePassword = RetypePassword.Remove(i--, 1);
                                 }
                             }
                             
@@ -504,6 +506,7 @@ public class ProfileMainMenu : MonoBehaviour
                                 if (!_ProfileSettings.RGXPassword.IsMatch(NewPassword))
                                 {
                                     message = MultilingualManager.GetRegionalText("216", _PGS.Language).Message;
+                                    Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
                                 }
                                 else
                                 {
@@ -516,7 +519,7 @@ public class ProfileMainMenu : MonoBehaviour
                                     // password buffers are cleared at once; any other status keeps
                                     // the group open with the service's message.
                                     if (statusCode != 103)
-                                    { proceed = false; }
+                                    { proceed = false; Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!"); }
                                     else
                                     {
                                         OldPassword = string.Empty;
@@ -529,6 +532,7 @@ public class ProfileMainMenu : MonoBehaviour
                             {
                                 proceed = false;
                                 message = MultilingualManager.GetRegionalText("217", _PGS.Language).Message;
+                                Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
                             }
 
                             
@@ -688,9 +692,8 @@ public class ProfileMainMenu : MonoBehaviour
         // alternating blink phases.
         if (isFirstName && keyboard.active)
         {
-            // Caps input at 15 characters by truncating the keyboard's own text. For the name
-            // fields, this length is measured on the displayed text, which can include the cursor.
-            if (TMFirstName.text.Length > 15)
+            // Caps input at 15 characters by truncating the keyboard's own text.
+            if (keyboard.text.Length > 15)
             { keyboard.text = keyboard.text.Substring(0, 15); }
 
             FirstName = keyboard.text;
@@ -717,7 +720,7 @@ public class ProfileMainMenu : MonoBehaviour
 
         if (isLastName && keyboard.active)
         {
-            if (TMLastName.text.Length > 15)
+            if (keyboard.text.Length > 15)
             { keyboard.text = keyboard.text.Substring(0, 15); }
 
             LastName = keyboard.text;
@@ -731,7 +734,7 @@ public class ProfileMainMenu : MonoBehaviour
         {
             string text = keyboard.text;
             TMLastName.text = text;
-            FirstName = text;
+            LastName = text;
             isLastName = false;
             isMoveScreen = false;
         }

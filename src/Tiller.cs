@@ -139,8 +139,9 @@ public class Tiller : MonoBehaviour
     /// </summary>
     private int scorer_final = 0;
     /// <summary>
-    /// Running total of score points spent on moves during this level. Score() subtracts it through
-    /// prevReduce, and newgame() resets it to 0.
+    /// Score points spent on moves since an extra move was last spent; a purchase takes it off the
+    /// shown score. prevReduce keeps the level's whole spend, which Score() subtracts. newgame()
+    /// resets the tally to 0.
     /// </summary>
     public int reduced = 0;
     public int colorvalue;
@@ -537,9 +538,6 @@ public class Tiller : MonoBehaviour
                 if (hito.collider.gameObject.tag == "retry_N" && tempo == null)
                 {
                     isGameOverScreen = false;
-                    // Nestlevels() already moved levels on when it showed the next-level window.
-                    // Stepping back makes the retry replay the level just played.
-                    levels = levels - 1;
                     isStoreButton = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
@@ -823,14 +821,14 @@ public class Tiller : MonoBehaviour
         else if (Upevent == true && Downevent == true && tempo.tag == "yes")
         {
             Storebool = false;
-            // Charges only if the shown score is strictly above the price. The tally and the shown
-            // score both go down by the running total spent.
+            // Charges only if the shown score is strictly above the price. The tally and the
+            // level's spend go up by the price, and the shown score down by the tally.
             if (SGS.CurrentTiller.scoreShown[SGS.ModeNo] > moveprices)
             {
                 reduced = reduced + moveprices;
                 extramoves = extramoves + 1;
-                SGS.CurrentTiller.prevReduce[SGS.ModeNo] = reduced;
-                prevReduce = reduced;
+                prevReduce = prevReduce + moveprices;
+                SGS.CurrentTiller.prevReduce[SGS.ModeNo] = prevReduce;
 
                 SGS.CurrentTiller.scoreShown[SGS.ModeNo] = SGS.CurrentTiller.scoreShown[SGS.ModeNo] - reduced;
                 StartCoroutine("WaitForScore");
@@ -880,6 +878,9 @@ public class Tiller : MonoBehaviour
 
         else if (Upevent == true && Downevent == true && tempo.tag == "retry_N")
         {
+            // Nestlevels() already moved levels on when it showed the next-level window.
+            // Stepping back makes the retry replay the level just played.
+            levels = levels - 1;
             // Flag 2 makes the rebuilt board restore the between-levels state. It must be written
             // before reset().
             PlayerPrefs.SetInt("ResumeGame" + SGS.ModeNo.ToString(), 2);
@@ -982,8 +983,8 @@ public class Tiller : MonoBehaviour
         }
         else if (Upevent == true && Downevent == true && tempo.tag == "point")
         {
-            // Points purchase: the running total goes up by the price. Score() subtracts it from
-            // then on through prevReduce.
+            // Points purchase: the tally and the level's spend go up by the price. Score()
+            // subtracts the spend from then on through prevReduce.
             reduced = reduced + moveprices;
             score_1 = score_1 - reduced;
             extramoves = extramoves + 1;
@@ -991,8 +992,8 @@ public class Tiller : MonoBehaviour
 
             Upevent = false;
             Downevent = false;
-            SGS.CurrentTiller.prevReduce[SGS.ModeNo] = reduced;
-            prevReduce = reduced;
+            prevReduce = prevReduce + moveprices;
+            SGS.CurrentTiller.prevReduce[SGS.ModeNo] = prevReduce;
             SGS.CurrentTiller.scoreShown[SGS.ModeNo] = SGS.CurrentTiller.scoreShown[SGS.ModeNo] - reduced;
             SaveDetails(true);
             StartCoroutine(WaitForScorePurchase());
@@ -1273,7 +1274,6 @@ public class Tiller : MonoBehaviour
         else if (score_2 == ((this.noofcubes * this.noofcubes) * this.points) && (this.canclick && this.once) && (this.levels == 15) && SGS.ModeNo == 0)
         {
             IxlaVel.Gaming.Engine._PGS.CurrentProfile.isGameComplete = true;
-            IxlaVel.Gaming.Engine._PGS.CurrentProfile.isGameCompletePattern = true;
             IxlaVel.Gaming.Engine._PGS.SavePlayerPrefabs();
             Alertme.SetActiveRecursively(false);
             isGameOverScreen = true;
@@ -1359,7 +1359,6 @@ public class Tiller : MonoBehaviour
                 Hashtable sendParams = new Hashtable();
                 sendParams.Add("Level " + levels.ToString(), (Time.realtimeSinceStartup - PlayerPrefs.GetFloat("AverageGamePlay")).ToString());
                 IxlaVel.Gaming.Engine._PGS.CurrentProfile.isGameCompletePattern = true;
-                IxlaVel.Gaming.Engine._PGS.CurrentProfile.isGameComplete = true;
                 IxlaVel.Gaming.Engine._PGS.SavePlayerPrefabs();
                 Alertme.SetActiveRecursively(false);
                 isGameOverScreen = true;
@@ -1950,7 +1949,7 @@ public class Tiller : MonoBehaviour
             {
                 originally.transform.localScale = new Vector3(1.3f, 1.0f, 0.5f);
             }
-            originally.transform.localRotation = new Quaternion(0f, 0f, 0f,0f);
+            originally.transform.localRotation = Quaternion.identity;
         }
         yield return new WaitForSeconds(0.2f);
         if (originally.GetComponent<Renderer>().material != null)

@@ -188,27 +188,36 @@ namespace UnityEngine
 
         /// <summary>A frame with mouse button 0 down on target (mousePosition = its screen point through Camera.main,
         /// or another active camera that sees it, else the screen centre; Physics.Raycast hits it), a held frame,
-        /// then a frame with the button up. Pointer stays set afterwards.</summary>
-        public static void Tap(GameObject target)
+        /// then a frame with the button up, over releaseOn when given (a press dragged off). Pointer stays set
+        /// afterwards.</summary>
+        public static void Tap(GameObject target, GameObject releaseOn = null)
         {
             Pointer = target;
-            Vector3 p = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            TouchAt(ScreenPoint(target), releaseOn);
+        }
+
+        static Vector3 ScreenPoint(GameObject target)
+        {
             Vector3 world = target.transform.position;
             Camera cam = Camera.main;
             if (cam == null || !cam.Sees(world))
                 cam = Array.Find(Camera.allCameras, c => c.Sees(world));
-            if (cam != null) p = cam.WorldToScreenPoint(world);
-            TouchAt(p);
+            return cam != null ? cam.WorldToScreenPoint(world) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
         }
 
-        /// <summary>Presses, holds and releases mouse button 0 at a screen point, a frame each.</summary>
-        public static void TouchAt(Vector3 p)
+        /// <summary>Presses, holds and releases mouse button 0 at a screen point (or over releaseOn), a frame each.</summary>
+        public static void TouchAt(Vector3 p, GameObject releaseOn = null)
         {
             Input.mousePosition = new Vector3(p.x, p.y, 0);
             Input.SetMouse(true, true, false);
             RunFrame();
             Input.SetMouse(false, true, false);
             RunFrame();
+            if (releaseOn != null)
+            {
+                Pointer = releaseOn;
+                Input.mousePosition = ScreenPoint(releaseOn);
+            }
             Input.SetMouse(false, false, true);
             RunFrame();
             Input.SetMouse(false, false, false);

@@ -62,6 +62,10 @@ public class GameTests
 		Assert.Equal("5", t.purchasedmoves.text);
 		Assert.True(SGS.CurrentTiller.IsAleradyRatedUpdate[0]);
 
+		// A press on retry let go over another button does nothing.
+		Host.Tap(GameObject.Find("retry_N"), GameObject.Find("nextlevel"));
+		Host.Run(1f);
+		Assert.True(t.nestleve.activeInHierarchy);
 		Game.Tap("retry_N");
 		Assert.Equal("02", t.levls.text);
 		Assert.Equal(34, t.moves);
@@ -164,6 +168,38 @@ public class GameTests
 	}
 
 	[Fact]
+	public void AFinishedClassicGameStartsAgainAtPlayWhileThePatternGameCanStillBeResumed()
+	{
+		Game.Board("Pattern");
+		Game.Tap("mainmenu");
+		Host.PressKey(KeyCode.Escape);
+		Host.Run(1f);
+		Game.Tap("Classic");
+		Game.Tap("playgame");
+		for (int level = 1; level < 15; level++)
+		{
+			Game.Win(Game.Tiller);
+			Game.Tap("nextlevel");
+		}
+		Assert.Equal("15", Game.Tiller.levls.text);
+		Game.Win(Game.Tiller);
+		Assert.True(_PGS.CurrentProfile.isGameComplete);
+		foreach (string mode in new[] { "Pattern", "Classic" })
+		{
+			Game.Tap("mainmenu");
+			Host.PressKey(KeyCode.Escape);
+			Host.Run(1f);
+			Game.Tap(mode);
+			Game.Tap("playgame");
+			if (mode == "Pattern")
+				Game.Tap("resume");
+			Assert.Equal("TillingGame", Application.loadedLevelName);
+			Assert.Equal("01", Game.Tiller.levls.text);
+			Assert.Equal(0, Game.Score);
+		}
+	}
+
+	[Fact]
 	public void PointsBuyAMoveInTheStoreAndOnTheLastMoveOffer()
 	{
 		Tiller t = Game.Board();
@@ -191,6 +227,26 @@ public class GameTests
 		Assert.Equal(400, Game.Score);
 		Game.Tap("close");
 		Assert.False(t.Inapp.activeInHierarchy);
+	}
+
+	[Fact]
+	public void APointsPurchaseAfterTheBoughtMoveIsSpentCostsItsPriceToo()
+	{
+		Tiller t = Game.Board();
+		Game.Win(t);
+		Game.Tap("nextlevel");
+		int a = Game.Colour(0, 0), b = (a + 1) % 6, c = (a + 2) % 6, d = (a + 3) % 6;
+		Game.Paint(t, (i, j) => i < 15 ? a : j < 8 ? b : j < 12 ? c : d);
+		Game.TapColour(a);
+		foreach (int colour in new[] { b, c })
+		{
+			Game.Tap("store");
+			Game.Tap("point");
+			Game.Tap("close");
+			Game.TapColour(colour);
+		}
+		// Level 1's 2560, rows 0-14 (2400) and 12 cells of the last row, less two moves at level 2's 2500.
+		Assert.Equal(2560 + 2400 + 120 - 2 * 2500, Game.Score);
 	}
 }
 

@@ -1,3 +1,7 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using IxlaVel.Gaming.Engine;
 using UnityEngine;
 using Xunit;
 
@@ -11,8 +15,26 @@ public class PlayerStartTests
 	public void GuestReachesTheFirstClassicBoard()
 	{
 		TestHost.Fresh();
-		TestHost.Boot();
+		// A 16:9 phone on a network that takes requests and never answers.
+		Screen.width = 720;
+		Screen.height = 1280;
+		TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+		silent.Start();
+		WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port, true);
+		Stopwatch clock = Stopwatch.StartNew();
+		try
+		{
+			TestHost.Boot();
+		}
+		finally
+		{
+			silent.Stop();
+			PlayerProgram.KeepNetworkLocal();
+		}
+		Assert.True(clock.Elapsed.TotalSeconds < 30, "startup waited " + clock.Elapsed);
 		Assert.Equal("StartProfileUI", Application.loadedLevelName);
+		Assert.Equal(-4.4f, _PGS.CamYKeyboard);
+		Assert.Equal(-1.6f, _PGS.CamYOffsetKeyboard);
 
 		foreach (string name in new[] { "11_RegisterLetter", "Classic", "playgame" })
 		{

@@ -26,19 +26,20 @@ public class ProfileTests
 
 		Type("BGFName", "Ann");
 		Type("BGLName", "Lee");
-		Type("BGEMail", "ann@example.com");
+		// A top-level domain of four letters.
+		Type("BGEMail", "ann@mail.info");
 		Type("BGPassword", "secret1");
 		Type("BGRetypePassword", "secret2");
 		Tap("09_Submit");
 		Answer("217");
-		Assert.False(Server.Accounts.ContainsKey("ann@example.com"));
+		Assert.False(Server.Accounts.ContainsKey("ann@mail.info"));
 
 		Type("BGRetypePassword", "secret1");
 		Tap("09_Submit");
 		Assert.Contains(Text("101"), Messages());
 		// The sign-up shows its own alert, not the log-in's welcome as well.
 		Assert.DoesNotContain(Text("100"), Messages());
-		Account account = Server.Accounts["ann@example.com"];
+		Account account = Server.Accounts["ann@mail.info"];
 		Assert.Equal("EMail", account.RegType);
 		Assert.Equal(_PGS.MACAddress, account.Device["MACAddress"]);
 		Assert.Equal("Login", _PGS.CurrentProfile.Status);
@@ -133,6 +134,29 @@ public class ProfileTests
 		Assert.Equal("dan@example.com", profile.TMProfileEmailId.text);
 
 		Tap("04_EditProfile");
+		// Deleting the last of 15 letters while the cursor shows.
+		foreach (TextMesh name in new[] { profile.TMFirstName, profile.TMLastName })
+		{
+			Tap(name == profile.TMFirstName ? "BGFName" : "BGLName");
+			TouchScreenKeyboard.Current.text = "Abcdefghijklmno";
+			for (int i = 0; i < 300 && name.text != "Abcdefghijklmno" + _PGS.Cursor; i++)
+			{
+				Host.RunFrame();
+				Thread.Sleep(10);
+			}
+			TouchScreenKeyboard.Current.text = "Abcdefghijklmn";
+			Host.RunFrame();
+			Assert.Equal("Abcdefghijklmn", name.text.TrimEnd(_PGS.Cursor));
+			TouchScreenKeyboard.Current.done = true;
+			Host.RunFrame();
+		}
+		lock (Host.Shown)
+			Assert.DoesNotContain(Host.Shown, line => line.StartsWith("[exception]"));
+		Type("BGFName", "");
+		Tap("10_Confirm");
+		Answer("205");
+		Tap("11_Cancel");
+		Tap("04_EditProfile");
 		Type("BGFName", "Daniel");
 		Type("BGLName", "Foxx");
 		Tap("10_Confirm");
@@ -146,11 +170,22 @@ public class ProfileTests
 		Type("BGNPassword", "newpass1");
 		Type("BGRTNPassword", "newpass2");
 		Tap("10_Confirm");
+		Answer("217");
 		Assert.True(profile.GroupEditProfileInfo.activeSelf);
 		Assert.Equal("secret1", Server.Accounts["dan@example.com"].Password);
 		Type("BGRTNPassword", "newpass1");
 		Tap("10_Confirm");
 		Assert.True(profile.GroupProfileInfo.activeSelf);
+		Assert.Equal("newpass1", Server.Accounts["dan@example.com"].Password);
+
+		// Passwords typed and then cancelled are not sent by a later confirm.
+		Tap("04_EditProfile");
+		Type("BGOPassword", "newpass1");
+		Type("BGNPassword", "newpass2");
+		Type("BGRTNPassword", "newpass2");
+		Tap("11_Cancel");
+		Tap("04_EditProfile");
+		Tap("10_Confirm");
 		Assert.Equal("newpass1", Server.Accounts["dan@example.com"].Password);
 
 		Tap("05_ChangeProfile");

@@ -54,6 +54,8 @@ public class WidgetTests
 		Assert.Equal("a", history.Redo());
 		Assert.Equal("b", history.Redo());
 		Assert.Null(history.Redo());
+		// What was redone can be undone again.
+		Assert.Equal("b", history.Undo());
 	}
 
 	[Fact]

@@ -86,11 +86,11 @@ namespace IxlaVel.Gaming.Engine
             ClickClipNo = ClickSoundClipNo;
             TouchClipNo = TouchSoundClipNo;
 
-            // The aspect is rounded to two decimals and then matched as text, so cases such as
-            // "0.562" and "1.775" match only if the float's string form has those digits.
-            float tempValue = (float)Math.Round(Cam.aspect, 2);
+            // The aspect is rounded to three decimals and matched as invariant text, so 16:9
+            // portrait (0.5625) gives "0.562" and 1136x640 gives "1.775".
+            float tempValue = (float)Math.Round(Cam.aspect, 3);
 
-            switch (tempValue.ToString())
+            switch (tempValue.ToString(System.Globalization.CultureInfo.InvariantCulture))
             {
                 case "0.562":
                 case "0.563":
@@ -274,7 +274,9 @@ namespace IxlaVel.Gaming.Engine
             Debug.Log("MACAddress:" + MACAddress);
             Language = SysLanguage = DeviceDetailAndroid.getLanguageCode();
 
-            IPAddress = GetIpAddress();
+            // The IP lookups block, so they run off the main thread and IPAddress is set when
+            // they end.
+            System.Threading.ThreadPool.QueueUserWorkItem(delegate { IPAddress = GetIpAddress(); });
 
             Debug.Log("Country :" + Country + " MACAddress: " + MACAddress + " Language: " + Language + " IPAddress :" + IPAddress);
             StartCoroutine(GetCountry());
@@ -302,9 +304,13 @@ namespace IxlaVel.Gaming.Engine
 
                 if (string.IsNullOrEmpty(Country))
                 {
+                    // The lookup blocks, so it runs off the main thread while the frames go on.
+                    var lookup = System.Threading.Tasks.Task.Run(() => GoKart._WebServiceManagerBase.IPAddressFromURL("http://ip-api.com/json", "country"));
+                    while (!lookup.IsCompleted)
+                        yield return null;
                     try
                     {
-                        Country = GoKart._WebServiceManagerBase.IPAddressFromURL("http://ip-api.com/json", "country").ToUpper();
+                        Country = lookup.GetAwaiter().GetResult().ToUpper();
                         Debug.Log(Country + " :3Country from url");
                     }
                     catch (System.Net.WebException ex)
@@ -321,9 +327,9 @@ namespace IxlaVel.Gaming.Engine
         {
             string emailResponse = string.Empty;
 
-            // The IP is fetched with blocking downloads on the main thread, trying each source in
-            // turn until one returns text; the result may keep a trailing newline.
-            System.Net.WebClient client = new System.Net.WebClient();
+            // The IP is fetched with blocking downloads, trying each source in turn until one
+            // returns text; the result may keep a trailing newline.
+            using System.Net.WebClient client = new System.Net.WebClient();
 
             if (GameEngine.IsInternetConnection())
             {

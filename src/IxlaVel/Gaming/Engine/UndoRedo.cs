@@ -75,6 +75,8 @@ namespace IxlaVel.Gaming.Engine
 
             object lastItem;
             lastItem = redoList[0];
+            // The redone item goes back onto the undo list so that it can be undone again.
+            AddToUndo(lastItem);
             redoList.RemoveAt(0);
 
             return lastItem;

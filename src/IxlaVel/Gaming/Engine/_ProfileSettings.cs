@@ -23,7 +23,7 @@ namespace IxlaVel.Gaming.Engine
 		/// "ab cde" fails.
 		/// </summary>
 		public static Regex RGXPassword = new Regex(@"^[^\ ]{5,15}$");
-		public static Regex RGXEMail = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+		public static Regex RGXEMail = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
 		
 		public Camera ProfileCam;
 		public GameObject LoginParent;
@@ -205,7 +205,7 @@ namespace IxlaVel.Gaming.Engine
 								{
 									if (Convert.ToInt32(CreateProfile.EMailID.ToCharArray()[i]) > 255)
 									{
-										CreateProfile.EMailID.Remove(i, 1);
+										CreateProfile.EMailID = CreateProfile.EMailID.Remove(i--, 1);
 									}
 								}
 								
@@ -213,7 +213,7 @@ namespace IxlaVel.Gaming.Engine
 								{
 									if (Convert.ToInt32(CreateProfile.Password.ToCharArray()[i]) > 255)
 									{
-										CreateProfile.Password.Remove(i, 1);
+										CreateProfile.Password = CreateProfile.Password.Remove(i--, 1);
 									}
 								}
 								
@@ -221,7 +221,7 @@ namespace IxlaVel.Gaming.Engine
 								{
 									if (Convert.ToInt32(CreateProfile.RetypePassword.ToCharArray()[i]) > 255)
 									{
-										CreateProfile.RetypePassword.Remove(i, 1);
+										CreateProfile.RetypePassword = CreateProfile.RetypePassword.Remove(i--, 1);
 									}
 								}
 								
@@ -271,7 +271,7 @@ namespace IxlaVel.Gaming.Engine
 								
 								if (!RGXEMail.IsMatch(CreateProfile.EMailID))
 								{
-									Prime31.EtceteraAndroid.showAlert(string.Empty, CreateProfile.EMailID +"   "+  _PGS.Language, "OK!");
+									Debug.Log(CreateProfile.EMailID +"   "+  _PGS.Language);
 									message = MultilingualManager.GetRegionalText("215", _PGS.Language).Message;
 									Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
 									return;
@@ -344,7 +344,7 @@ namespace IxlaVel.Gaming.Engine
 								{
 									if (Convert.ToInt32(CreateProfile.EMailID.ToCharArray()[i]) > 255)
 									{
-										CreateProfile.EMailID.Remove(i, 1);
+										CreateProfile.EMailID = CreateProfile.EMailID.Remove(i--, 1);
 									}
 								}
 								
@@ -352,7 +352,7 @@ namespace IxlaVel.Gaming.Engine
 								{
 									if (Convert.ToInt32(CreateProfile.Password.ToCharArray()[i]) > 255)
 									{
-										CreateProfile.Password.Remove(i, 1);
+										CreateProfile.Password = CreateProfile.Password.Remove(i--, 1);
 									}
 								}
 								
@@ -360,7 +360,7 @@ namespace IxlaVel.Gaming.Engine
 								{
 									if (Convert.ToInt32(CreateProfile.RetypePassword.ToCharArray()[i]) > 255)
 									{
-										CreateProfile.RetypePassword.Remove(i, 1);
+										CreateProfile.RetypePassword = CreateProfile.RetypePassword.Remove(i--, 1);
 									}
 								}
 
@@ -368,7 +368,7 @@ namespace IxlaVel.Gaming.Engine
 								{
 									if (Convert.ToInt32(CreateProfile.FirstName.ToCharArray()[i]) > 255)
 									{
-										CreateProfile.FirstName.Remove(i, 1);
+										CreateProfile.FirstName = CreateProfile.FirstName.Remove(i--, 1);
 									}
 								}
 
@@ -376,7 +376,7 @@ namespace IxlaVel.Gaming.Engine
 								{
 									if (Convert.ToInt32(CreateProfile.LastName.ToCharArray()[i]) > 255)
 									{
-										CreateProfile.LastName.Remove(i, 1);
+										CreateProfile.LastName = CreateProfile.LastName.Remove(i--, 1);
 									}
 								}
 								
@@ -496,8 +496,8 @@ namespace IxlaVel.Gaming.Engine
 								_PGS.ProgressIndicator(true);
 								statusCode = GoKart._WebServiceManagerBase.IsUserExists(CreateProfile.EMailID.Trim());
 								message = MultilingualManager.GetRegionalText(statusCode.ToString(), _PGS.Language).Message;
-								// The reset is sent only for code 207. For any code other than 207
-								// or 204, the progress indicator is not turned off here.
+								// The reset is sent only for code 207. Any other code shows its
+								// message.
 								if (statusCode == 207)
 								{
 									statusCode = GoKart._WebServiceManagerBase.ForgetPassword(CreateProfile.EMailID.Trim());
@@ -505,7 +505,7 @@ namespace IxlaVel.Gaming.Engine
 									_PGS.ProgressIndicator(false);
 									Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
 								}
-								else if (statusCode == 204)
+								else
 								{
 									_PGS.ProgressIndicator(false);
 									Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
@@ -632,18 +632,23 @@ namespace IxlaVel.Gaming.Engine
 								{
 									message = statusCode.ToString();
 									message = MultilingualManager.GetRegionalText(statusCode.ToString(), _PGS.Language).Message;
+									_PGS.ProgressIndicator(false);
 									Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
 								}
 								break;
 							// An existing Facebook account skips creation and enters directly.
-							// Other codes from the existence check do nothing visible, and the
-							// progress indicator stays on.
+							// Other codes from the existence check show their message.
 							case 207:
 								_PGS.ProgressIndicator(false);
 								message = MultilingualManager.GetRegionalText("106", _PGS.Language).Message;
 								PlayerPrefs.SetInt("registered_user", 1);
 								Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
 								EnterTheGame(firstName + " " + lastName, email);
+								break;
+							default:
+								_PGS.ProgressIndicator(false);
+								message = MultilingualManager.GetRegionalText(statusCode.ToString(), _PGS.Language).Message;
+								Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
 								break;
 						}
 					}
@@ -691,7 +696,7 @@ namespace IxlaVel.Gaming.Engine
 						EnterTheGame(data["Firstname"] + " " + data["Lastname"], data["EmailID"]);
 						isSignup = false;
 					}
-					else if (code == 201)
+					else
 					{
 						isFreshLogin = false;
 						_PGS.ProgressIndicator(false);
@@ -699,6 +704,7 @@ namespace IxlaVel.Gaming.Engine
 					}
 					break;
 				case 204:
+				default:
 					_PGS.ProgressIndicator(false);
 					Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
 					break;
