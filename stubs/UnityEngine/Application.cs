@@ -134,7 +134,6 @@ namespace UnityEngine
         {
             if (Prefs.Remove(key)) Save();
         }
-
     }
 
     public class TextAsset : Object

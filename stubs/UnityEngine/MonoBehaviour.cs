@@ -64,7 +64,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == (object)this && i.methodName == methodName); }
 
         public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => i.owner == (object)this && i.methodName == methodName); }
-
     }
 
     public class YieldInstruction

@@ -34,7 +34,6 @@ namespace UnityEngine
             get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); }
         }
 
-
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 inParent = localPos + localRot * Vector3.Scale(localScl, p);
@@ -74,8 +73,6 @@ namespace UnityEngine
             }
             Host.Refresh(gameObject, true);
         }
-
-
 
         /// <summary>A child by name, or a descendant by path "a/b" (inactive ones too).</summary>
         public Transform Find(string name)

@@ -295,7 +295,6 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
 
-
         /// <summary>max excluded (or min when max &lt;= min).</summary>
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 

@@ -102,16 +102,16 @@ public class GameMenuTests
 	public void EscapeStepsBackFromTheGameToTheModeScreenWhichAsksBeforeQuitting()
 	{
 		Game.Board();
-		Escape();
+		Game.Escape();
 		Assert.Equal("mainmenu", Application.loadedLevelName);
-		Escape();
+		Game.Escape();
 		Assert.Equal("ModeSelection", Application.loadedLevelName);
-		Escape();
+		Game.Escape();
 		Assert.Equal("You realy want to quit?", EtceteraAndroid.OpenAlert.Message);
 		Assert.True(EtceteraAndroidManager.Press("No.."));
 		Host.RunFrame();
 		Assert.False(Host.QuitRequested);
-		Escape();
+		Game.Escape();
 		Assert.True(EtceteraAndroidManager.Press("Yes.."));
 		Assert.True(Host.QuitRequested);
 	}
@@ -182,18 +182,12 @@ public class GameMenuTests
 
 		// A 0.6 screen: the menu camera stays, the game's cameras come nearer.
 		Screen.height = 1066;
-		Escape();
+		Game.Escape();
 		Assert.True(music.isPlaying);
 		Assert.Equal(-10f, Camera.main.transform.position.z);
 		Game.Tap("playgame");
 		Game.Tap("resume");
 		Assert.Equal(-7f, Game.Tiller.camera2.transform.position.z);
 		Assert.Equal(-26.5f, Game.Tiller.cams.transform.position.z, 3);
-	}
-
-	static void Escape()
-	{
-		Host.PressKey(KeyCode.Escape);
-		Host.Run(1f);
 	}
 }

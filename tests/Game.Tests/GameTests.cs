@@ -172,8 +172,7 @@ public class GameTests
 	{
 		Game.Board("Pattern");
 		Game.Tap("mainmenu");
-		Host.PressKey(KeyCode.Escape);
-		Host.Run(1f);
+		Game.Escape();
 		Game.Tap("Classic");
 		Game.Tap("playgame");
 		for (int level = 1; level < 15; level++)
@@ -187,8 +186,7 @@ public class GameTests
 		foreach (string mode in new[] { "Pattern", "Classic" })
 		{
 			Game.Tap("mainmenu");
-			Host.PressKey(KeyCode.Escape);
-			Host.Run(1f);
+			Game.Escape();
 			Game.Tap(mode);
 			Game.Tap("playgame");
 			if (mode == "Pattern")
@@ -292,6 +290,13 @@ static class Game
 	public static void Tap(string name)
 	{
 		TestHost.Tap(name);
+	}
+
+	/// <summary>The Back key, then a second.</summary>
+	public static void Escape()
+	{
+		Host.PressKey(KeyCode.Escape);
+		Host.Run(1f);
 	}
 
 	/// <summary>Taps the button of colour, then waits until the flood's wave has ended.</summary>

@@ -137,7 +137,7 @@ public class ProfileTests
 		// Deleting the last of 15 letters while the cursor shows.
 		foreach (TextMesh name in new[] { profile.TMFirstName, profile.TMLastName })
 		{
-			Tap(name == profile.TMFirstName ? "BGFName" : "BGLName");
+			Tap(name.gameObject.name);
 			TouchScreenKeyboard.Current.text = "Abcdefghijklmno";
 			for (int i = 0; i < 300 && name.text != "Abcdefghijklmno" + _PGS.Cursor; i++)
 			{

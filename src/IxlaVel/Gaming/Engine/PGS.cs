@@ -276,7 +276,7 @@ namespace IxlaVel.Gaming.Engine
 
             // The IP lookups block, so they run off the main thread and IPAddress is set when
             // they end.
-            System.Threading.ThreadPool.QueueUserWorkItem(delegate { IPAddress = GetIpAddress(); });
+            System.Threading.Tasks.Task.Run(() => IPAddress = GetIpAddress());
 
             Debug.Log("Country :" + Country + " MACAddress: " + MACAddress + " Language: " + Language + " IPAddress :" + IPAddress);
             StartCoroutine(GetCountry());
