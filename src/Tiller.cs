@@ -13,51 +13,51 @@ using UnityEngine;
 public class Tiller : MonoBehaviour
 {
     public int Combo1;
-    public UnityEngine.Texture Gameplay;
-    public UnityEngine.Texture2D hovero;
-    public UnityEngine.Texture2D original;
-    public UnityEngine.Texture ipad;
-    public UnityEngine.Texture iphone;
-    public UnityEngine.Texture iPad1tex;
-    public UnityEngine.Texture iPhoneTex;
-    public UnityEngine.Texture ipad3Tex;
+    public Texture Gameplay;
+    public Texture2D hovero;
+    public Texture2D original;
+    public Texture ipad;
+    public Texture iphone;
+    public Texture iPad1tex;
+    public Texture iPhoneTex;
+    public Texture ipad3Tex;
 
-    public UnityEngine.GameObject success;
-    public UnityEngine.GameObject Pallan;
-    public UnityEngine.GameObject Extram_text;
-    public UnityEngine.GameObject zzzzz;
-    public UnityEngine.GameObject Buttons;
-    public UnityEngine.GameObject popup;
-    public UnityEngine.GameObject gameoverwindow;
-    public UnityEngine.GameObject nestleve;
-    public UnityEngine.GameObject Inapp;
-    public UnityEngine.GameObject planebg;
-    public UnityEngine.GameObject effector;
-    public UnityEngine.GameObject Scoresystem;
-    public UnityEngine.GameObject Header;
+    public GameObject success;
+    public GameObject Pallan;
+    public GameObject Extram_text;
+    public GameObject zzzzz;
+    public GameObject Buttons;
+    public GameObject popup;
+    public GameObject gameoverwindow;
+    public GameObject nestleve;
+    public GameObject Inapp;
+    public GameObject planebg;
+    public GameObject effector;
+    public GameObject Scoresystem;
+    public GameObject Header;
     /// <summary>
     /// The UI object pressed on mouse-down. A button action fires only when the release is over an
     /// object with the same tag (Upevent) and the press animation has ended (Downevent, set in
     /// reverse()).
     /// </summary>
-    public UnityEngine.GameObject tempo;
-    public UnityEngine.GameObject buttoncolo;
-    public UnityEngine.GameObject colors;
-    public UnityEngine.GameObject positioncol;
-    public UnityEngine.GameObject mainmenu;
-    public UnityEngine.GameObject store;
-    public UnityEngine.GameObject share;
-    public UnityEngine.GameObject sound;
-    public UnityEngine.GameObject soundicon;
-    public UnityEngine.GameObject comboanimation;
-    public UnityEngine.GameObject retry_N;
-    public UnityEngine.GameObject retry_G;
-    public UnityEngine.GameObject nextlevel;
+    public GameObject tempo;
+    public GameObject buttoncolo;
+    public GameObject colors;
+    public GameObject positioncol;
+    public GameObject mainmenu;
+    public GameObject store;
+    public GameObject share;
+    public GameObject sound;
+    public GameObject soundicon;
+    public GameObject comboanimation;
+    public GameObject retry_N;
+    public GameObject retry_G;
+    public GameObject nextlevel;
 
-    public UnityEngine.Texture2D soundon;
-    public UnityEngine.Texture2D sounoff;
+    public Texture2D soundon;
+    public Texture2D sounoff;
 
-    public UnityEngine.Quaternion pallanRotation;
+    public Quaternion pallanRotation;
 
     public exSpriteFont score_T;
     public exSpriteFont moves_T;
@@ -76,49 +76,49 @@ public class Tiller : MonoBehaviour
     /// Scale for a button drawn with the rotation at the same index in rot_val. bouncy() picks one
     /// index for both arrays, so the two arrays must stay the same length and order.
     /// </summary>
-    private UnityEngine.Vector3[] box_scal;
+    private Vector3[] box_scal;
 
 
     /// <summary>
     /// Static, so the grid survives reset(). Only newgame() and resumegames() replace it, and
     /// reset() destroys the old cells first.
     /// </summary>
-    public static UnityEngine.GameObject[,] box = null;
+    public static GameObject[,] box = null;
     public Logic[,] box_s;
-    public UnityEngine.GameObject mainmenu_Butt;
-    public UnityEngine.GameObject sound_Butt;
-    public UnityEngine.GameObject store_Butt;
-    public UnityEngine.GameObject retry_Butt_G;
-    public UnityEngine.GameObject retry_Butt_N;
-    public UnityEngine.GameObject share_Butt;
-    public UnityEngine.GameObject nextlevel_Butt;
-    public UnityEngine.GameObject tenmoves_Butt;
-    public UnityEngine.GameObject twentyfivemoves_Butt;
-    public UnityEngine.GameObject RemoveAds_Butt;
-    public UnityEngine.GameObject RestorePurchase_Butt;
-    public UnityEngine.GameObject point_Butt;
-    public UnityEngine.GameObject yes_Butt;
-    public UnityEngine.GameObject no_Butt;
+    public GameObject mainmenu_Butt;
+    public GameObject sound_Butt;
+    public GameObject store_Butt;
+    public GameObject retry_Butt_G;
+    public GameObject retry_Butt_N;
+    public GameObject share_Butt;
+    public GameObject nextlevel_Butt;
+    public GameObject tenmoves_Butt;
+    public GameObject twentyfivemoves_Butt;
+    public GameObject RemoveAds_Butt;
+    public GameObject RestorePurchase_Butt;
+    public GameObject point_Butt;
+    public GameObject yes_Butt;
+    public GameObject no_Butt;
 
-    public UnityEngine.GameObject Alertme;
-    public UnityEngine.GameObject tenmoves;
-    public UnityEngine.GameObject twentyfivemoves;
+    public GameObject Alertme;
+    public GameObject tenmoves;
+    public GameObject twentyfivemoves;
 
-    public UnityEngine.GameObject RemoveAds;
-    public UnityEngine.GameObject RestorePurchase;
-    public UnityEngine.GameObject point;
-    public UnityEngine.GameObject yes;
-    public UnityEngine.GameObject no;
+    public GameObject RemoveAds;
+    public GameObject RestorePurchase;
+    public GameObject point;
+    public GameObject yes;
+    public GameObject no;
 
     /// <summary>
     /// Six orientations, one per colour: 0 magenta, 1 red, 2 cyan, 3 green, 4 yellow, 5 blue. The
     /// tap switch in Update and the counting in traceme rely on this order.
     /// </summary>
-    private UnityEngine.Quaternion[] rot_val;
+    private Quaternion[] rot_val;
 
-    public UnityEngine.Camera cams;
-    public UnityEngine.Camera camera2;
-     public UnityEngine.Camera camera3;
+    public Camera cams;
+    public Camera camera2;
+     public Camera camera3;
 
     private int levels = 1;
     public int moves = 0;
@@ -153,7 +153,7 @@ public class Tiller : MonoBehaviour
     private int prevReduce = 0;
     private int prevscore = 0;
     private int prevextramoves = 0;
-    private UnityEngine.Ray ray;
+    private Ray ray;
     private int camposadjuster;
     public bool extramover = true;
     public  bool soundemute = false;
@@ -169,13 +169,13 @@ public class Tiller : MonoBehaviour
     public bool Downevent = false;
     public bool storepopappear;
 
-    private UnityEngine.RaycastHit hito;
+    private RaycastHit hito;
 
     public static bool storepurchase;
     private bool isStoreButton = false;
 
-    private UnityEngine.Vector3 vPopup;
-    private UnityEngine.Vector3 temprec;
+    private Vector3 vPopup;
+    private Vector3 temprec;
 
     private float camposition;
     private float planescale;
@@ -1469,7 +1469,7 @@ public class Tiller : MonoBehaviour
     }
     private void Gameovers()
     {
-        UnityEngine.Debug.Log("It gameOver Called");
+        Debug.Log("It gameOver Called");
         camera3.gameObject.active = true;
         popup.SetActiveRecursively(true);
         gameoverwindow.SetActiveRecursively(true);
@@ -1494,7 +1494,7 @@ public class Tiller : MonoBehaviour
     /// </summary>
     private void bouncy()
     {
-        UnityEngine.GameObject x = null;
+        GameObject x = null;
         switch (tempo.name)
         {
             case ("mainmenu"):
@@ -1556,7 +1556,7 @@ public class Tiller : MonoBehaviour
     IEnumerator gameOver()
     {
         highscoresender();
-        yield return new WaitForSeconds((float)(this.noofcubes * 0.25f));
+        yield return new WaitForSeconds(this.noofcubes * 0.25f);
         this.extramover = true;
         zzzzz.GetComponent<Animation>().Play("move");
         cams.GetComponent<Animation>().Play("Bouncer_in");
@@ -1571,7 +1571,7 @@ public class Tiller : MonoBehaviour
     private IEnumerator nextlevels()
     {
         highscoresender();
-        yield return new WaitForSeconds((float) (this.noofcubes * 0.25f));
+        yield return new WaitForSeconds(this.noofcubes * 0.25f);
         this.extramover = true;
         zzzzz.GetComponent<Animation>().Play("move");
         cams.GetComponent<Animation>().Play("Bouncer");
@@ -1581,26 +1581,26 @@ public class Tiller : MonoBehaviour
         if (extramoves <= 0 || extramoves <= 2 )
         {
             nextlevel_movefon.text = "Nice.!!";
-            nextlevel_movefon.topColor = UnityEngine.Color.yellow;
-            nextlevel_movefon.botColor = UnityEngine.Color.yellow;
+            nextlevel_movefon.topColor = Color.yellow;
+            nextlevel_movefon.botColor = Color.yellow;
         }
         else if (extramoves <= 3 || extramoves <= 5)
         {
             nextlevel_movefon.text = "Great.!!";
-            nextlevel_movefon.topColor =UnityEngine.Color.magenta;
-            nextlevel_movefon.botColor = UnityEngine.Color.magenta;
+            nextlevel_movefon.topColor =Color.magenta;
+            nextlevel_movefon.botColor = Color.magenta;
         }
         else if (extramoves <= 6 || extramoves <= 10)
         {
             nextlevel_movefon.text = "Excellent.!! ";
-            nextlevel_movefon.topColor = UnityEngine.Color.cyan;
-            nextlevel_movefon.botColor = UnityEngine.Color.cyan;
+            nextlevel_movefon.topColor = Color.cyan;
+            nextlevel_movefon.botColor = Color.cyan;
         }
         else if (extramoves >= 10 )
         {
             nextlevel_movefon.text = "Bravo.!!";
-            nextlevel_movefon.topColor = UnityEngine.Color.green;
-            nextlevel_movefon.botColor = UnityEngine.Color.green;
+            nextlevel_movefon.topColor = Color.green;
+            nextlevel_movefon.botColor = Color.green;
         }
         savedmoves.text = extramoves.ToString().PadLeft(2, '0');
         
@@ -1619,15 +1619,15 @@ public class Tiller : MonoBehaviour
     {
         yield return new WaitForSeconds(this.combotimer);
         comboanimation.GetComponent<MeshRenderer>().enabled = true;
-        comboanimation.transform.position = new UnityEngine.Vector3(cams.transform.position.x, cams.transform.position.y, 0);
-        comboanimation.transform.localScale = new UnityEngine.Vector3(comboscale, comboscale, comboscale);
+        comboanimation.transform.position = new Vector3(cams.transform.position.x, cams.transform.position.y, 0);
+        comboanimation.transform.localScale = new Vector3(comboscale, comboscale, comboscale);
         comboanimation.GetComponent<AudioSource>().Play();
         Vector3 vPopup = effector.transform.position;
         vPopup.z = -5f;
         Animate.Instance.MoveTo(2, comboanimation.transform, vPopup, 0.8f, 0.0f, Ease.Linear);
         Animate.Instance.ScaleTo(3, comboanimation.transform, new Vector3(0.000001f,.000001f,0.000001f), 0.8f, 0.0f, Ease.Linear);
         yield return new WaitForSeconds(timer - 0.1f);
-        UnityEngine.Object.Instantiate(colors, positioncol.transform.position, UnityEngine.Quaternion.identity);
+        UnityEngine.Object.Instantiate(colors, positioncol.transform.position, Quaternion.identity);
         Combo1 = Combo + Combo1;
         Score(0);
         comboanimation.GetComponent<MeshRenderer>().enabled = false;
@@ -1823,7 +1823,7 @@ public class Tiller : MonoBehaviour
     }
 
     
-    private void easetextmatrix(float dista, UnityEngine.GameObject tempor)
+    private void easetextmatrix(float dista, GameObject tempor)
     {
         switch (tempor.name)
         {
@@ -1879,7 +1879,7 @@ public class Tiller : MonoBehaviour
         StartCoroutine(reversetex(temprec, tempor));
     }
 
-    private void easematrix(float dista, UnityEngine.GameObject tempor)
+    private void easematrix(float dista, GameObject tempor)
     {
         switch (tempor.name)
         {
@@ -1937,7 +1937,7 @@ public class Tiller : MonoBehaviour
     /// button moves back, and 0.5 s after the press Downevent allows the action. Sound clears the
     /// press at once because it toggled on mouse-down.
     /// </summary>
-    private IEnumerator reverse(Vector3 reverval, UnityEngine.GameObject originally)
+    private IEnumerator reverse(Vector3 reverval, GameObject originally)
     {
         if (isStoreButton == true)
         {
@@ -2008,7 +2008,7 @@ public class Tiller : MonoBehaviour
                 break;
         }
     }
-    private IEnumerator reversetex(Vector3 reverval, UnityEngine.GameObject originally)
+    private IEnumerator reversetex(Vector3 reverval, GameObject originally)
     {
         yield return new WaitForSeconds(0.2f);
         Animate.Instance.MoveTo(1, originally.transform, reverval, 0.3f, 0.0f, Ease.EaseOutElastic);
@@ -2497,7 +2497,7 @@ public class Tiller : MonoBehaviour
                     int Rr = UnityEngine.Random.Range(0, rot_val.Length);
                     // Row i goes down and column j goes right from (100, 100). The camera centring
                     // in Start assumes this layout.
-                    box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new UnityEngine.Vector3((float)j, (float)-i, 0.0f), rot_val[Rr]) as UnityEngine.GameObject;
+                    box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3(j, -i, 0.0f), rot_val[Rr]) as GameObject;
                     box_s[i, j] = box[i, j].GetComponent<Logic>();
                     box[i, j].GetComponent<Logic>().colornumber = Rr;
                     box_s[i, j].checker = false;
@@ -2608,7 +2608,7 @@ public class Tiller : MonoBehaviour
                     {
                         colorNo = cNo;
                         SGS.CurrentTiller.PrevColorNo = cNo;
-                        box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new UnityEngine.Vector3((float)j, (float)-i, 0.0f), rot_val[cNo]) as UnityEngine.GameObject;
+                        box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3(j, -i, 0.0f), rot_val[cNo]) as GameObject;
                         box_s[i, j] = box[i, j].GetComponent<Logic>();
                         box[i, j].GetComponent<Logic>().colornumber = cNo;
                     }
@@ -2620,14 +2620,14 @@ public class Tiller : MonoBehaviour
                         {
                             Rr = UnityEngine.Random.Range(0, 6);
                         } while (Rr == cNo); 
-                        box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new UnityEngine.Vector3((float)j, (float)-i, 0.0f), rot_val[Rr]) as UnityEngine.GameObject;
+                        box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3(j, -i, 0.0f), rot_val[Rr]) as GameObject;
                         box_s[i, j] = box[i, j].GetComponent<Logic>();
                         box[i, j].GetComponent<Logic>().colornumber = Rr;
                     }
                     else
                     {
                         Rr = UnityEngine.Random.Range(0, rot_val.Length);
-                        box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new UnityEngine.Vector3((float)j, (float)-i, 0.0f), rot_val[Rr]) as UnityEngine.GameObject;
+                        box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3(j, -i, 0.0f), rot_val[Rr]) as GameObject;
                         box_s[i, j] = box[i, j].GetComponent<Logic>();
                         box[i, j].GetComponent<Logic>().colornumber = Rr;
                     }
@@ -2758,7 +2758,7 @@ public class Tiller : MonoBehaviour
                 // The saved colour number doubles as the rotation index, so a saved value outside
                 // 0..5 cannot be rebuilt. The saved lists must be noofcubes×noofcubes in row-major
                 // order, as SaveDetails() writes them.
-                box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3((float)j, -i, 0.0f), rot_val[SGS.CurrentTiller.box_colorUpdate[SGS.ModeNo][i][j]]) as UnityEngine.GameObject;
+                box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3(j, -i, 0.0f), rot_val[SGS.CurrentTiller.box_colorUpdate[SGS.ModeNo][i][j]]) as GameObject;
                 if (Screen.height == 1024)
                 {
                    box[i, j].GetComponent<Renderer>().material.mainTexture= iPad1tex;
