@@ -349,9 +349,9 @@ public class Tiller : MonoBehaviour
         }
         // Centres the camera between the two middle cells. Cells sit at (100 + j, 100 - i), so a
         // 16×16 board averages [8,8] and [7,7] to (107.5, 92.5). This needs at least a 2×2 grid.
-        Vector3 var = (box[(this.noofcubes / 2), (this.noofcubes / 2)].transform.position + box[(this.noofcubes / 2) - 1, (this.noofcubes / 2) - 1].transform.position);
-        this.cams.transform.position = new Vector3((var.x / 2f), (var.y / 2f), -camposition - camposadjuster);
-        this.planebg.transform.position = new Vector3((var.x / 2f), (var.y / 2f), 0.5f);
+        Vector3 middleSum = (box[(this.noofcubes / 2), (this.noofcubes / 2)].transform.position + box[(this.noofcubes / 2) - 1, (this.noofcubes / 2) - 1].transform.position);
+        this.cams.transform.position = new Vector3((middleSum.x / 2f), (middleSum.y / 2f), -camposition - camposadjuster);
+        this.planebg.transform.position = new Vector3((middleSum.x / 2f), (middleSum.y / 2f), 0.5f);
         this.planebg.transform.localScale = new Vector3(planescale, planescale, planescale);
 
         // Snapshot that Score() compares against to tell whether anything has been spent yet.
@@ -1165,17 +1165,17 @@ public class Tiller : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
         score_T.text = "" + SGS.CurrentTiller.scoreShown[SGS.ModeNo].ToString().PadLeft(5, '0');
-        SGS.CurrentTiller.score_2Dummy[SGS.ModeNo] = sccc;
+        SGS.CurrentTiller.score_2Dummy[SGS.ModeNo] = cellScore;
         SGS.SavePlayerProgress();
     }
     private IEnumerator WaitForScore()
     {
         yield return new WaitForSeconds(1.0f);
         score_T.text = "" + SGS.CurrentTiller.scoreShown[SGS.ModeNo].ToString().PadLeft(5, '0');
-        SGS.CurrentTiller.score_2Dummy[SGS.ModeNo] = sccc;
+        SGS.CurrentTiller.score_2Dummy[SGS.ModeNo] = cellScore;
         SGS.SavePlayerProgress();
     }
-    private int sccc;
+    private int cellScore;
     /// <summary>
     /// Rebuilds this level's score from the flooded cells every frame while the level is live. It
     /// also checks for a combo, the last-move offer, a win or a loss, and spends the turn taken by
@@ -1214,7 +1214,7 @@ public class Tiller : MonoBehaviour
             }
         }
         // Saved by WaitForScore as score_2Dummy for use after a resume.
-        sccc = score_2;
+        cellScore = score_2;
         SGS.CurrentTiller.scoreShown[SGS.ModeNo] = this.score_1;
         // A combo needs at least one grid-width of new cells since the previous frame and more
         // than three colours gone from the board. nocolor changes only in traceme(), so it holds
@@ -1494,58 +1494,58 @@ public class Tiller : MonoBehaviour
     /// </summary>
     private void bouncy()
     {
-        GameObject x = null;
+        GameObject button = null;
         switch (tempo.name)
         {
             case ("mainmenu"):
-                x = mainmenu_Butt;
+                button = mainmenu_Butt;
                 break;
             case ("sound"):
-                x = sound_Butt;
+                button = sound_Butt;
                 break;
             case ("store"):
-                x = store_Butt;
+                button = store_Butt;
                 break;
             case ("share"):
-                x = share_Butt;
+                button = share_Butt;
                 break;
             case ("retry_N"):
-                x = retry_Butt_N;
+                button = retry_Butt_N;
                 break;
             case ("retry_G"):
-                x = retry_Butt_G;
+                button = retry_Butt_G;
                 break;
             case ("nextlevel"):
-                x = nextlevel_Butt;
+                button = nextlevel_Butt;
                 break;
             case ("RemoveAds"):
-                x =RemoveAds_Butt;
+                button =RemoveAds_Butt;
                 break;
             case ("tenmoves"):
-                x = tenmoves_Butt;
+                button = tenmoves_Butt;
                 break;
             case ("twentyfivemoves"):
-                x = twentyfivemoves_Butt;
+                button = twentyfivemoves_Butt;
                 break;
             case ("RestorePurchase"):
-                x = RestorePurchase_Butt;
+                button = RestorePurchase_Butt;
                 break;
             case ("point"):
-                x = point_Butt;
+                button = point_Butt;
                 break;
             case ("yes"):
-                x = yes_Butt;
+                button = yes_Butt;
                 break;
             case ("no"):
-                x = no_Butt;
+                button = no_Butt;
                 break;
         }
-        int c = UnityEngine.Random.Range(0, rot_val.Length);
-        if (x != null)
+        int index = UnityEngine.Random.Range(0, rot_val.Length);
+        if (button != null)
         {
-             x.GetComponent<Renderer>().material.mainTexture = hovero;
-            x.transform.rotation = rot_val[c];
-            x.transform.localScale = box_scal[c];
+             button.GetComponent<Renderer>().material.mainTexture = hovero;
+            button.transform.rotation = rot_val[index];
+            button.transform.localScale = box_scal[index];
         }
     }
 
@@ -2494,12 +2494,12 @@ public class Tiller : MonoBehaviour
             {
                 for (int j = 0; j <= noofcubes - 1; j++)
                 {
-                    int Rr = UnityEngine.Random.Range(0, rot_val.Length);
+                    int randomColor = UnityEngine.Random.Range(0, rot_val.Length);
                     // Row i goes down and column j goes right from (100, 100). The camera centring
                     // in Start assumes this layout.
-                    box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3(j, -i, 0.0f), rot_val[Rr]) as GameObject;
+                    box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3(j, -i, 0.0f), rot_val[randomColor]) as GameObject;
                     box_s[i, j] = box[i, j].GetComponent<Logic>();
-                    box[i, j].GetComponent<Logic>().colornumber = Rr;
+                    box[i, j].GetComponent<Logic>().colornumber = randomColor;
                     box_s[i, j].checker = false;
                     // Diagonal index for the wave in Checking.
                     box_s[i, j].Box_num = i + j;
@@ -2602,7 +2602,7 @@ public class Tiller : MonoBehaviour
             {
                 for (int j = 0; j <= noofcubes - 1; j++)
                 {
-                    int Rr = 0;
+                    int randomColor = 0;
 
                     if (setVal[i, j] == 1)
                     {
@@ -2618,18 +2618,18 @@ public class Tiller : MonoBehaviour
                         // always ends because five other colours remain.
                         do
                         {
-                            Rr = UnityEngine.Random.Range(0, 6);
-                        } while (Rr == cNo); 
-                        box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3(j, -i, 0.0f), rot_val[Rr]) as GameObject;
+                            randomColor = UnityEngine.Random.Range(0, 6);
+                        } while (randomColor == cNo); 
+                        box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3(j, -i, 0.0f), rot_val[randomColor]) as GameObject;
                         box_s[i, j] = box[i, j].GetComponent<Logic>();
-                        box[i, j].GetComponent<Logic>().colornumber = Rr;
+                        box[i, j].GetComponent<Logic>().colornumber = randomColor;
                     }
                     else
                     {
-                        Rr = UnityEngine.Random.Range(0, rot_val.Length);
-                        box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3(j, -i, 0.0f), rot_val[Rr]) as GameObject;
+                        randomColor = UnityEngine.Random.Range(0, rot_val.Length);
+                        box[i, j] = UnityEngine.Object.Instantiate(Pallan, new Vector3(100.0f, 100.0f, 0.0f) + new Vector3(j, -i, 0.0f), rot_val[randomColor]) as GameObject;
                         box_s[i, j] = box[i, j].GetComponent<Logic>();
-                        box[i, j].GetComponent<Logic>().colornumber = Rr;
+                        box[i, j].GetComponent<Logic>().colornumber = randomColor;
                     }
 
                     box_s[i, j].checker = false;
