@@ -248,7 +248,7 @@ public class Tiller : MonoBehaviour
         storepurchase = true;
         tempo = null;
         camposadjuster = 0;
-        this.noofcubes = this.levelshifter = 0x10;
+        this.noofcubes = this.levelshifter = 16;
         this.levels = 1;
         this.planescale = 17f;
         this.points = 10;
@@ -1404,7 +1404,7 @@ public class Tiller : MonoBehaviour
         if (!this.extramover && (this.extramoves != 0) && this.once)
         {
             Extram_T.gameObject.active = true;
-            this.Extram_text.gameObject.active = true;
+            this.Extram_text.active = true;
             this.extramoves += this.turns;
             if (this.turns < 0)
             {
@@ -1420,7 +1420,7 @@ public class Tiller : MonoBehaviour
         else
         {
             Extram_T.gameObject.active = false;
-            this.Extram_text.gameObject.active = false;
+            this.Extram_text.active = false;
             if (this.moves == 0)
             {
                 PlayerPrefs.SetInt("purchasedmoves", PlayerPrefs.GetInt("purchasedmoves", 0) + this.turns);
@@ -1718,7 +1718,7 @@ public class Tiller : MonoBehaviour
         {
             if (levels == 4 || levels == 5 || levels == 6)
             {
-                this.levelshifter = 0xe;
+                this.levelshifter = 14;
                 this.camposition = 21.5f;
                 this.points = 15;
                 this.planescale = 15f;
@@ -1758,7 +1758,7 @@ public class Tiller : MonoBehaviour
             }
             else if (levels == 3)
             {
-                this.levelshifter = 0x10;
+                this.levelshifter = 16;
                 this.camposition = 24.5f;
                 this.points = 10;
                 this.planescale = 17f;
@@ -1776,7 +1776,7 @@ public class Tiller : MonoBehaviour
             // Pattern mode tiers: 1–6 use 16 cells, 7–12 use 14, 13–16 use 12, 17–20 use 10.
             if (levels >= 7 && levels <= 12)
             {
-                this.levelshifter = 0xe;
+                this.levelshifter = 14;
                 this.camposition = 21.5f;
                 this.points = 15;
                 this.planescale = 15f;
@@ -1805,7 +1805,7 @@ public class Tiller : MonoBehaviour
             }
             else if (levels >= 1 && levels <= 6)
             {
-                this.levelshifter = 0x10;
+                this.levelshifter = 16;
                 this.camposition = 24.5f;
                 this.points = 10;
                 this.planescale = 17f;
@@ -1941,7 +1941,7 @@ public class Tiller : MonoBehaviour
     {
         if (isStoreButton == true)
         {
-            if (originally.gameObject.name == "mainmenu")
+            if (originally.name == "mainmenu")
             {
                 originally.transform.localScale = new Vector3(0.97f, 1.0f, 0.5f);
             }
@@ -2653,7 +2653,7 @@ public class Tiller : MonoBehaviour
         }
 
         // Combo, bonus and points spent start at zero on every level.
-        this.Combo = (this.reduced = (this.Combo1 = 0x0));
+        this.Combo = (this.reduced = (this.Combo1 = 0));
         if (SGS.ModeNo==0)
         {
             moves -= levels * 2;
