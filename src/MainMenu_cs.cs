@@ -34,7 +34,7 @@ public class MainMenu_cs : MonoBehaviour {
 	// StoreButtons
 	public exSpriteFont purchasedMove;
 	public static bool storepurchase;
-	private bool isStoreButton1 = false;	
+	private bool isStoreButton = false;	
 	public exSpriteFont removeAdPurchase;	
 	
 	public GameObject HowtoPlayClassic;
@@ -247,7 +247,7 @@ public class MainMenu_cs : MonoBehaviour {
                 if (hito.collider.gameObject.tag == "playgame" && tempo == null && activer == false)
                 {
 					AdsManager.displayFullScreenAds("chartboost");
-                    isStoreButton1 = false;
+                    isStoreButton = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
                     easematrix(0.8f, tempo);
@@ -257,7 +257,7 @@ public class MainMenu_cs : MonoBehaviour {
                 }
                 else if (hito.collider.gameObject.tag == "share" && tempo == null && activer == false)
                 {
-                    isStoreButton1 = false;
+                    isStoreButton = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
                     easematrix(0.8f, tempo);
@@ -267,7 +267,7 @@ public class MainMenu_cs : MonoBehaviour {
                 }
                 else if (hito.collider.gameObject.tag == "profile" && tempo == null && activer == false)
                 {
-                    isStoreButton1 = false;
+                    isStoreButton = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
                     easematrix(0.8f, tempo);
@@ -278,7 +278,7 @@ public class MainMenu_cs : MonoBehaviour {
                 //resume button
                 else if (hito.collider.gameObject.tag == "resume" && tempo == null && activer == false)
                 {
-                    isStoreButton1 = false;
+                    isStoreButton = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
                     easematrix(0.8f, tempo);
@@ -289,7 +289,7 @@ public class MainMenu_cs : MonoBehaviour {
                 //newgame button
                 else if (hito.collider.gameObject.tag == "newgame" && tempo == null && activer == false)
                 {
-                    isStoreButton1 = false;
+                    isStoreButton = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
                     easematrix(0.8f, tempo);
@@ -300,7 +300,7 @@ public class MainMenu_cs : MonoBehaviour {
                 else if (hito.collider.gameObject.tag == "howtoplay" && tempo == null && activer == false)
                 {					
                     AdsManager.displayFullScreenAds("chartboost");
-                    isStoreButton1 = false;
+                    isStoreButton = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
                     easematrix(0.8f, tempo);
@@ -311,7 +311,7 @@ public class MainMenu_cs : MonoBehaviour {
                 else if (hito.collider.gameObject.tag == "highscore" && tempo == null && activer == false)
                 {
                     AdsManager.displayFullScreenAds("chartboost");
-                    isStoreButton1 = false;
+                    isStoreButton = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
                     easematrix(0.8f, tempo);
@@ -321,7 +321,7 @@ public class MainMenu_cs : MonoBehaviour {
                 }
                 else if (hito.collider.gameObject.tag == "moregames" && tempo == null && activer == false)
                 {
-                    isStoreButton1 = false;
+                    isStoreButton = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
                     easematrix(0.8f, tempo);
@@ -332,7 +332,7 @@ public class MainMenu_cs : MonoBehaviour {
                 else if (hito.collider.gameObject.tag == "store" && tempo == null && activer == false)
                 {					
                     AdsManager.displayFullScreenAds("chartboost");
-                    isStoreButton1 = false;
+                    isStoreButton = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
                     easematrix(0.8f, tempo);
@@ -351,7 +351,7 @@ public class MainMenu_cs : MonoBehaviour {
                 }
                 else if (hito.collider.gameObject.tag == "Challengefriend" && tempo == null && activer == true)
                 {
-                    isStoreButton1 = false;
+                    isStoreButton = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
                     easematrix(-3f, tempo);
@@ -360,7 +360,7 @@ public class MainMenu_cs : MonoBehaviour {
                 }
                 else if (hito.collider.gameObject.tag == "RemoveAds" && tempo == null && activer == true && storepurchase == true)
                 {
-                    isStoreButton1 = true;
+                    isStoreButton = true;
                     storepurchase = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
@@ -370,7 +370,7 @@ public class MainMenu_cs : MonoBehaviour {
                 }
 				else if (hito.collider.gameObject.tag == "RestorePurchase" && tempo == null && activer == true && storepurchase == true)
                 {
-                    isStoreButton1 = false;
+                    isStoreButton = false;
                     storepurchase = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
@@ -380,7 +380,7 @@ public class MainMenu_cs : MonoBehaviour {
                 }
                 else if (hito.collider.gameObject.tag == "tenmoves" && tempo == null && activer == true && storepurchase == true)
                 {
-                    isStoreButton1 = true;
+                    isStoreButton = true;
                     storepurchase = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
@@ -390,7 +390,7 @@ public class MainMenu_cs : MonoBehaviour {
                 }  
                 else if (hito.collider.gameObject.tag == "twentyfivemoves" && tempo == null && activer == true && storepurchase == true)
                 {
-                    isStoreButton1 = true;
+                    isStoreButton = true;
                     storepurchase = false;
                     tempo = hito.collider.gameObject;
                     tempo.GetComponent<AudioSource>().Play();
@@ -837,7 +837,7 @@ public class MainMenu_cs : MonoBehaviour {
 		originally.GetComponent<Renderer>().material.mainTexture = original;
 		Animate.Instance.MoveTo(1,originally.transform, reverval, 0.3f,0f,Ease.EaseOutElastic);
                 
-                if (isStoreButton1 == true)
+                if (isStoreButton == true)
                 {
                     if (originally.gameObject.name == "mainmenu")
                     {
