@@ -134,7 +134,7 @@ public class MainMenu_cs : MonoBehaviour {
    
     void Update()
     {
-        if (IxlaVel.Gaming.Engine._SocialShare.isShareOn == true)
+        if (_SocialShare.isShareOn == true)
             return;
 
         if (Input.GetMouseButtonUp(0))
@@ -469,9 +469,9 @@ public class MainMenu_cs : MonoBehaviour {
             popup.active = true;
             popup.SetActiveRecursively(true);
             hiscore.SetActiveRecursively(true);
-            string[] recivescore = HighScoreManager.displayHighScore("ColorContagious");
-            playerName.text = recivescore[0].ToString();
-            playerScore.text = recivescore[1].ToString();
+            string[] scores = HighScoreManager.displayHighScore(_PGS.LEADERBOARD_NAME);
+            playerName.text = scores[0];
+            playerScore.text = scores[1];
             tempo = null;
             Upevent = false;
             Downevent = false;
@@ -522,8 +522,8 @@ public class MainMenu_cs : MonoBehaviour {
         else if (Upevent == true && Downevent == true && tempo.tag == "share")
         {
 #if UNITY_ANDROID
-			SocialShare _obj = (SocialShare)GameObject.Find("INICShare").GetComponent<SocialShare>();
-			_obj.Share("Check out this addictive puzzle game \"Color Contagious\", Awesome color based puzzles. Its Colors to Glory.","https://colorcontagious.example/download", _obj.AppName,"https://colorcontagious.example/share");
+			SocialShare socialShare = GameObject.Find("INICShare").GetComponent<SocialShare>();
+			socialShare.Share("Check out this addictive puzzle game \"Color Contagious\", Awesome color based puzzles. Its Colors to Glory.","https://colorcontagious.example/download", socialShare.AppName,"https://colorcontagious.example/share");
             
 #endif
             tempo = null;
@@ -839,7 +839,7 @@ public class MainMenu_cs : MonoBehaviour {
                 
                 if (isStoreButton == true)
                 {
-                    if (originally.gameObject.name == "mainmenu")
+                    if (originally.name == "mainmenu")
                     {
                         originally.transform.localScale = new Vector3(0.97f, 1f, 0.5f);
                     }
