@@ -678,7 +678,7 @@ public class ProfileMainMenu : MonoBehaviour
 
         // Toggles the cursor every 0.8 s. dt is reset on each toggle and whenever a field gains
         // focus.
-        if (dt.AddSeconds(0.8f) < DateTime.UtcNow)
+        if (dt.AddSeconds(_PGS.CURSOR_SPEED) < DateTime.UtcNow)
         {
             isCursor = !isCursor;
             dt = DateTime.UtcNow;
