@@ -112,7 +112,7 @@ public class ProfileMainMenu : MonoBehaviour
     {
         ProfileDialogBox.SetActiveRecursively(false);
 
-        if (_PGS.CurrentProfile.Status != IxlaVel.Gaming.Engine._PGS.ProfileStatus.Logout.ToString())
+        if (_PGS.CurrentProfile.Status != _PGS.ProfileStatus.Logout.ToString())
         {
             TMProfileName.text = _PGS.CurrentProfile.FirstName + " " + _PGS.CurrentProfile.LastName;
             TMProfileEmailId.text = _PGS.CurrentProfile.EMailID;
@@ -169,8 +169,8 @@ public class ProfileMainMenu : MonoBehaviour
 
                 // Removes any blinking cursor character left at the end of a name when focus moves
                 // away from it.
-                TMFirstName.text = TMFirstName.text.Trim(new char[] { IxlaVel.Gaming.Engine._PGS.Cursor });
-                TMLastName.text = TMLastName.text.Trim(new char[] { IxlaVel.Gaming.Engine._PGS.Cursor });
+                TMFirstName.text = TMFirstName.text.Trim(new char[] { _PGS.Cursor });
+                TMLastName.text = TMLastName.text.Trim(new char[] { _PGS.Cursor });
                 // All focus flags are cleared before the switch, so at most one field is active
                 // after a tap. Tapping any other collider just ends editing.
                 isFirstName = false; isLastName = false;
@@ -415,7 +415,7 @@ public class ProfileMainMenu : MonoBehaviour
 
                             for (int i = 0; i < FirstName.Length; i++)
                             {
-                                if (System.Convert.ToInt32(FirstName.ToCharArray()[i]) > 255)
+                                if (Convert.ToInt32(FirstName.ToCharArray()[i]) > 255)
                                 {
                                     FirstName = FirstName.Remove(i--, 1);
                                 }
@@ -423,7 +423,7 @@ public class ProfileMainMenu : MonoBehaviour
 
                             for (int i = 0; i < LastName.Length; i++)
                             {
-                                if (System.Convert.ToInt32(LastName.ToCharArray()[i]) > 255)
+                                if (Convert.ToInt32(LastName.ToCharArray()[i]) > 255)
                                 {
                                     LastName = LastName.Remove(i--, 1);
                                 }
@@ -452,7 +452,7 @@ public class ProfileMainMenu : MonoBehaviour
 
                             for (int i = 0; i < FirstName.Length; i++)
                             {
-                                if (System.Convert.ToInt32(FirstName.ToCharArray()[i]) > 255)
+                                if (Convert.ToInt32(FirstName.ToCharArray()[i]) > 255)
                                 {
                                     FirstName = FirstName.Remove(i--, 1);
                                 }
@@ -460,7 +460,7 @@ public class ProfileMainMenu : MonoBehaviour
 
                             for (int i = 0; i < LastName.Length; i++)
                             {
-                                if (System.Convert.ToInt32(LastName.ToCharArray()[i]) > 255)
+                                if (Convert.ToInt32(LastName.ToCharArray()[i]) > 255)
                                 {
                                     LastName = LastName.Remove(i--, 1);
                                 }
@@ -476,7 +476,7 @@ public class ProfileMainMenu : MonoBehaviour
                         {
                             for (int i = 0; i < OldPassword.Length; i++)
                             {
-                                if (System.Convert.ToInt32(OldPassword.ToCharArray()[i]) > 255)
+                                if (Convert.ToInt32(OldPassword.ToCharArray()[i]) > 255)
                                 {
                                     OldPassword = OldPassword.Remove(i--, 1);
                                 }
@@ -484,7 +484,7 @@ public class ProfileMainMenu : MonoBehaviour
 
                             for (int i = 0; i < NewPassword.Length; i++)
                             {
-                                if (System.Convert.ToInt32(NewPassword.ToCharArray()[i]) > 255)
+                                if (Convert.ToInt32(NewPassword.ToCharArray()[i]) > 255)
                                 {
                                     NewPassword = NewPassword.Remove(i--, 1);
                                 }
@@ -492,7 +492,7 @@ public class ProfileMainMenu : MonoBehaviour
 
                            for (int i = 0; i < RetypePassword.Length; i++)
                             {
-                                if (System.Convert.ToInt32(RetypePassword.ToCharArray()[i]) > 255)
+                                if (Convert.ToInt32(RetypePassword.ToCharArray()[i]) > 255)
                                 {
                                     RetypePassword = RetypePassword.Remove(i--, 1);
                                 }
@@ -554,7 +554,7 @@ public class ProfileMainMenu : MonoBehaviour
                                 PInfoCloseButton.SetActiveRecursively(false);
                                 PInfoEditCloseButton.SetActiveRecursively(false);
                             }
-                            if (IxlaVel.Gaming.Engine._PGS.CurrentProfile.Status != IxlaVel.Gaming.Engine._PGS.ProfileStatus.Logout.ToString())
+                            if (_PGS.CurrentProfile.Status != _PGS.ProfileStatus.Logout.ToString())
                             {
                                 ButtonSignUp.SetActiveRecursively(false); ButtonLogin.SetActiveRecursively(false);
                                 // Profiles not registered by e-mail cannot be edited. Change
@@ -877,7 +877,7 @@ public class ProfileMainMenu : MonoBehaviour
         if (CloseButtonCall != null)
             CloseButtonCall();
         Profile.SetActiveRecursively(false);
-        IxlaVel.Gaming.Engine._PGS.IsProfileOn = false;
+        _PGS.IsProfileOn = false;
     }
 
     /// <summary>
@@ -886,7 +886,7 @@ public class ProfileMainMenu : MonoBehaviour
     /// </summary>
     public void OnProfile()
     {
-        IxlaVel.Gaming.Engine._PGS.IsProfileOn = true;
+        _PGS.IsProfileOn = true;
         Profile.active = true;
         GroupProfileInfo.SetActiveRecursively(true);
 
@@ -896,7 +896,7 @@ public class ProfileMainMenu : MonoBehaviour
             PInfoEditCloseButton.SetActiveRecursively(false);
         }
 
-        if (IxlaVel.Gaming.Engine._PGS.CurrentProfile.Status != IxlaVel.Gaming.Engine._PGS.ProfileStatus.Logout.ToString())
+        if (_PGS.CurrentProfile.Status != _PGS.ProfileStatus.Logout.ToString())
         {
             ButtonSignUp.SetActiveRecursively(false); ButtonLogin.SetActiveRecursively(false);
 
@@ -938,7 +938,7 @@ public class ProfileMainMenu : MonoBehaviour
                 // The 0x0 size is a placeholder; LoadImage resizes the texture to match the image
                 // data.
                 Texture2D tex = new Texture2D(0, 0);
-                byte[] imageData = System.IO.File.ReadAllBytes(_PGS.CurrentProfile.PhotoPath);
+                byte[] imageData = File.ReadAllBytes(_PGS.CurrentProfile.PhotoPath);
                 if (imageData != null)
                 {
                     tex.LoadImage(imageData);
@@ -953,7 +953,7 @@ public class ProfileMainMenu : MonoBehaviour
         else
         {
             Texture2D tex = new Texture2D(0, 0);
-            byte[] imageData = System.IO.File.ReadAllBytes(_PGS.CurrentProfile.PhotoPath);
+            byte[] imageData = File.ReadAllBytes(_PGS.CurrentProfile.PhotoPath);
             if (imageData != null)
             {
                 tex.LoadImage(imageData);
