@@ -63,7 +63,7 @@ namespace IxlaVel.Gaming.Engine
 		{
 			Prime31.EtceteraAndroidManager.alertButtonClickedEvent += AlertButtonClicked;
 			//Facebook functionLOGY
-			Prime31.FacebookManager.sessionOpenedEvent += FacebookLogInSuccessfull;
+			Prime31.FacebookManager.sessionOpenedEvent += FacebookLogInSuccessful;
 			Prime31.FacebookManager.loginFailedEvent += FacebookLogInFail;
 			
 			Prime31.FacebookAndroid.init(true);
@@ -450,7 +450,7 @@ namespace IxlaVel.Gaming.Engine
 								_PGS.SavePlayerPrefabs();
 								_PGS.ProgressIndicator(true);
 								// Logging out first makes Facebook open a new session, so
-								// sessionOpenedEvent fires and FacebookLogInSuccessfull runs for
+								// sessionOpenedEvent fires and FacebookLogInSuccessful runs for
 								// this tap.
 								Prime31.FacebookAndroid.logout();
 
@@ -532,7 +532,7 @@ namespace IxlaVel.Gaming.Engine
 		}
 		#endregion
 		
-		private void FacebookLogInSuccessfull()
+		private void FacebookLogInSuccessful()
 		{
 			// isFacebook is cleared after the first Graph request, so a later session event does
 			// not start another one.
@@ -830,7 +830,7 @@ namespace IxlaVel.Gaming.Engine
 			Prime31.EtceteraAndroidManager.alertButtonClickedEvent -= ResendVerification;
 			// The Facebook handlers are added in Awake but removed here, so after one disable they
 			// stay detached unless the object is recreated.
-			Prime31.FacebookManager.sessionOpenedEvent -= FacebookLogInSuccessfull;
+			Prime31.FacebookManager.sessionOpenedEvent -= FacebookLogInSuccessful;
 			Prime31.FacebookManager.loginFailedEvent -= FacebookLogInFail;			
 		}
 
