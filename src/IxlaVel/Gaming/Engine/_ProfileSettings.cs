@@ -630,7 +630,6 @@ namespace IxlaVel.Gaming.Engine
 								}
 								else
 								{
-									message = statusCode.ToString();
 									message = MultilingualManager.GetRegionalText(statusCode.ToString(), _PGS.Language).Message;
 									_PGS.ProgressIndicator(false);
 									Prime31.EtceteraAndroid.showAlert(_PGS.MLProfileMessageBoxTitle, message, "OK!");
@@ -746,7 +745,7 @@ namespace IxlaVel.Gaming.Engine
 						System.IO.File.Delete(file.FullName);
 					}
 				}
-				statusCode = GoKart._WebServiceManagerBase.RegisterDevice(_PGS.CurrentProfile.EMailID, "com.garvizo.colorcontagious", _PGS.DeviceToken, _PGS.MACAddress, _PGS.IPAddress, _PGS.Country, _PGS.SysLanguage);
+				statusCode = GoKart._WebServiceManagerBase.RegisterDevice(_PGS.CurrentProfile.EMailID, _PGS.BUNDLE_IDENTIFIER, _PGS.DeviceToken, _PGS.MACAddress, _PGS.IPAddress, _PGS.Country, _PGS.SysLanguage);
 				if (_PGS.CurrentProfile.RegType == "EMail")
 				{
 					var dict = new Dictionary<string, string>();
