@@ -49,7 +49,7 @@ public class CreateProfile : MonoBehaviour
     private bool isEMailIDLI = false;
     private bool isPasswordLI = false;
 
-    private DateTime dt;
+    private DateTime cursorBlinkTime;
     private bool isCursor = false;
     private string tempText = string.Empty;
 
@@ -163,7 +163,7 @@ public class CreateProfile : MonoBehaviour
                 {
                     case "BGFName":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-                        dt = DateTime.UtcNow;
+                        cursorBlinkTime = DateTime.UtcNow;
                         isFirstNameSU = true;
                         // Each tap opens a new keyboard and replaces the shared static one, so
                         // only the field flagged last reads its text.
@@ -189,7 +189,7 @@ public class CreateProfile : MonoBehaviour
 
                     case "BGLName":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-                        dt = DateTime.UtcNow;
+                        cursorBlinkTime = DateTime.UtcNow;
                         isLastNameSU = true;
                         keyboard = TouchScreenKeyboard.Open("", TouchScreenKeyboardType.ASCIICapable, false, false, false, false);
 
@@ -206,7 +206,7 @@ public class CreateProfile : MonoBehaviour
 
                     case "BGEMail":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-                        dt = DateTime.UtcNow;
+                        cursorBlinkTime = DateTime.UtcNow;
                         isEMailIDSU = true;
                         keyboard = TouchScreenKeyboard.Open("", TouchScreenKeyboardType.EmailAddress, false, false, true, false);
                         if (EMailIDSU.text == "VALID EMAIL ID")
@@ -226,7 +226,7 @@ public class CreateProfile : MonoBehaviour
 
                     case "BGPassword":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-                        dt = DateTime.UtcNow;
+                        cursorBlinkTime = DateTime.UtcNow;
                         isPasswordSU = true;
                         keyboard = TouchScreenKeyboard.Open("", TouchScreenKeyboardType.ASCIICapable, false, false, true, false);
                         // The password field starts empty every time, because the stored Password
@@ -241,7 +241,7 @@ public class CreateProfile : MonoBehaviour
 
                     case "BGRetypePassword":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-                        dt = DateTime.UtcNow;
+                        cursorBlinkTime = DateTime.UtcNow;
                         isRetypePasswordSU = true;
                         keyboard = TouchScreenKeyboard.Open("", TouchScreenKeyboardType.ASCIICapable, false, false, true, false);
                         RetypePasswordSU.text = string.Empty;
@@ -253,7 +253,7 @@ public class CreateProfile : MonoBehaviour
 
                     case "BGEMailLI":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-                        dt = DateTime.UtcNow;
+                        cursorBlinkTime = DateTime.UtcNow;
                         isEMailIDLI = true;
                         keyboard = TouchScreenKeyboard.Open("", TouchScreenKeyboardType.EmailAddress, false, false, true, false);
 
@@ -272,7 +272,7 @@ public class CreateProfile : MonoBehaviour
 
                     case "BGPasswordLI":
                         _SFXController.AudioPlaySFX(_PGS.TouchClipNo);
-                        dt = DateTime.UtcNow;
+                        cursorBlinkTime = DateTime.UtcNow;
                         isPasswordLI = true;
                         keyboard = TouchScreenKeyboard.Open("", TouchScreenKeyboardType.ASCIICapable, false, false, true, false);
                         PasswordLI.text = string.Empty;
@@ -305,10 +305,10 @@ public class CreateProfile : MonoBehaviour
 
 
         //For Cursor
-        if (dt.AddSeconds(_PGS.CURSOR_SPEED) < DateTime.UtcNow)
+        if (cursorBlinkTime.AddSeconds(_PGS.CURSOR_SPEED) < DateTime.UtcNow)
         {
             isCursor = !isCursor;
-            dt = DateTime.UtcNow;
+            cursorBlinkTime = DateTime.UtcNow;
         }
 
 
