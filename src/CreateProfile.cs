@@ -51,7 +51,7 @@ public class CreateProfile : MonoBehaviour
 
     private DateTime cursorBlinkTime;
     private bool isCursor = false;
-    private string tempText = string.Empty;
+    private string passwordMask = string.Empty;
 
     private float camYOffset = 0;
 
@@ -82,44 +82,44 @@ public class CreateProfile : MonoBehaviour
                 //for un-press event
                 if (isPasswordSU)
                 {
-                    if (string.IsNullOrEmpty(tempText))
+                    if (string.IsNullOrEmpty(passwordMask))
                     {
                         PasswordSU.gameObject.GetComponent<Renderer>().material = FontMat[0];
                         PasswordSU.text = "********";
                     }
                     else
                     {
-                        PasswordSU.text = tempText;
+                        PasswordSU.text = passwordMask;
                     }
-                    tempText = string.Empty;
+                    passwordMask = string.Empty;
                 }
 
                 if (isRetypePasswordSU)
                 {
-                    if (string.IsNullOrEmpty(tempText))
+                    if (string.IsNullOrEmpty(passwordMask))
                     {
                         RetypePasswordSU.gameObject.GetComponent<Renderer>().material = FontMat[0];
                         RetypePasswordSU.text = "********";
                     }
                     else
                     {
-                        RetypePasswordSU.text = tempText;
+                        RetypePasswordSU.text = passwordMask;
                     }
-                    tempText = string.Empty;
+                    passwordMask = string.Empty;
                 }
 
                 if (isPasswordLI)
                 {
-                    if (string.IsNullOrEmpty(tempText))
+                    if (string.IsNullOrEmpty(passwordMask))
                     {
                         PasswordLI.gameObject.GetComponent<Renderer>().material = FontMat[0];
                         PasswordLI.text = "********";
                     }
                     else
                     {
-                        PasswordLI.text = tempText;
+                        PasswordLI.text = passwordMask;
                     }
-                    tempText = string.Empty;
+                    passwordMask = string.Empty;
                 }
 
                 //check for empty
@@ -468,17 +468,17 @@ public class CreateProfile : MonoBehaviour
                 Password = keyboard.text;
 
                 PasswordSU.text = string.Empty;
-                tempText = string.Empty;
+                passwordMask = string.Empty;
 
                 for (int i = 0; i < keyboard.text.Length; i++)
                 {
-                    tempText += "*";
+                    passwordMask += "*";
                 }
 
                 if (!isCursor)
-                    PasswordSU.text = tempText;
+                    PasswordSU.text = passwordMask;
                 else
-                    PasswordSU.text = tempText + _PGS.Cursor;
+                    PasswordSU.text = passwordMask + _PGS.Cursor;
             }
             // On done the star mask from the last active frame stays on screen; only an empty
             // password goes back to the placeholder.
@@ -519,15 +519,15 @@ public class CreateProfile : MonoBehaviour
                 RetypePassword = keyboard.text;
 
                 RetypePasswordSU.text = string.Empty;
-                tempText = string.Empty;
+                passwordMask = string.Empty;
                 for (int i = 0; i < keyboard.text.Length; i++)
                 {
-                    tempText += "*";
+                    passwordMask += "*";
                 }
                 if (!isCursor)
-                    RetypePasswordSU.text = tempText;
+                    RetypePasswordSU.text = passwordMask;
                 else
-                    RetypePasswordSU.text = tempText + _PGS.Cursor;
+                    RetypePasswordSU.text = passwordMask + _PGS.Cursor;
             }
             // RetypePassword is stored apart from Password so the two can be compared.
             if (isRetypePasswordSU && keyboard.done)
@@ -613,17 +613,17 @@ public class CreateProfile : MonoBehaviour
                 Password = keyboard.text;
 
                 PasswordLI.text = string.Empty;
-                tempText = string.Empty;
+                passwordMask = string.Empty;
 
                 for (int i = 0; i < keyboard.text.Length; i++)
                 {
-                    tempText += "*";
+                    passwordMask += "*";
                 }
 
                 if (!isCursor)
-                    PasswordLI.text = tempText;
+                    PasswordLI.text = passwordMask;
                 else
-                    PasswordLI.text = tempText + _PGS.Cursor;
+                    PasswordLI.text = passwordMask + _PGS.Cursor;
             }
             if (isPasswordLI && keyboard.done)
             {
