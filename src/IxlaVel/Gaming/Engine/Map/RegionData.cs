@@ -55,11 +55,11 @@ namespace IxlaVel.Gaming.Engine.Map
                 yield break;
             }
 	        CountryData.CountryCode = GetDataFromXML.RetriveFromXML(reverseGeocodeResult, @"GeocodeResponse/result/address_component[type='country']/short_name");
-	        Hashtable dictnry_code = new Hashtable();
-	        dictnry_code["Country Code"] = CountryData.CountryCode;
+	        Hashtable countryCodeTable = new Hashtable();
+	        countryCodeTable["Country Code"] = CountryData.CountryCode;
 	        CountryData.CountryName = GetDataFromXML.RetriveFromXML(reverseGeocodeResult, @"GeocodeResponse/result/address_component[type='country']/long_name");
-	        Hashtable dictnry_name = new Hashtable();
-	        dictnry_name["Country Name"] = CountryData.CountryName;
+	        Hashtable countryNameTable = new Hashtable();
+	        countryNameTable["Country Name"] = CountryData.CountryName;
         }
     }
 }
