@@ -13,7 +13,7 @@ namespace IxlaVel.Gaming.Engine {
         private int maxSet;
         private Vector2 center = Vector2.zero;
         private Vector2 touchTopDirection = Vector2.zero;
-        Material materail;
+        Material material;
         Vector2 textureOffsetValue = Vector2.zero;
         Rect rect;
         Camera rectCam;
@@ -50,7 +50,7 @@ namespace IxlaVel.Gaming.Engine {
             this.sliderRing = slider;
             CalculateRectTopDirection();
 
-            materail = offsetSlider.GetComponent<Renderer>().material;           
+            material = offsetSlider.GetComponent<Renderer>().material;           
             textureOffsetValue = Vector2.zero;
             // With boundAngle 90 and maxSet 30, clampedAngle is 270 and clampedValueSet is 22.5,
             // the texture offset at full value. Angles past clampedAngle all map to 1.
@@ -157,11 +157,11 @@ namespace IxlaVel.Gaming.Engine {
         /// <summary>
         /// Overloaded Method for Setting offset
         /// </summary>
-        /// <param name="rotaion01">the value bwtween 0-1</param>
+        /// <param name="rotation01">the value bwtween 0-1</param>
         /// <returns>the value within 0-1</returns>
-        public float SetOffset(float rotaion01)
+        public float SetOffset(float rotation01)
         {
-           rotationValue = Mathf.Clamp01(rotaion01);
+           rotationValue = Mathf.Clamp01(rotation01);
             
             setRingBar();
             return rotationValue;
@@ -184,7 +184,7 @@ namespace IxlaVel.Gaming.Engine {
                 sliderRing.GetComponent<TextZero>().RotationMode = RotaionDirection.Forward;
             }
             textureOffsetValue.x = offsetValue;
-           materail.mainTextureOffset = textureOffsetValue;
+           material.mainTextureOffset = textureOffsetValue;
         }
     }//Class MusicWheel ends here
     
