@@ -22,10 +22,10 @@ namespace IxlaVel.Gaming.Engine
         TextMesh titleText;
         string textureName;
         Texture textureRegular, textureSelected;
-        float scallFactor;
+        float scaleFactor;
         SuperRidesMenu parentData;
         Vector3[] touchPositions;
-        int activeTouchPoistion;
+        int activeTouchPosition;
         int[] degreeSteps;
         bool isDistBaseSize = false, isPlaySound = true;
         float distOfTPosition, curDistOfTPosition;
@@ -42,11 +42,11 @@ namespace IxlaVel.Gaming.Engine
             // This assigns parentData, so it must run before the parent settings below are read.
             GetNewTouchPosition();
             degreeSteps = parentData.DegreeSteps;
-            activeTouchPoistion = parentData.TouchPosition;
+            activeTouchPosition = parentData.TouchPosition;
             isDistBaseSize = parentData.IsDistBaseSize;
             // Reference distance for distance-based sizing, measured from the active slot to the
-            // next one. It requires activeTouchPoistion + 1 to be a valid index.
-            distOfTPosition = Vector2.Distance(touchPositions[activeTouchPoistion], touchPositions[activeTouchPoistion + 1]);
+            // next one. It requires activeTouchPosition + 1 to be a valid index.
+            distOfTPosition = Vector2.Distance(touchPositions[activeTouchPosition], touchPositions[activeTouchPosition + 1]);
             titleText = GameObject.Find("UIBackGround/TitleLine/MenuText").GetComponent<TextMesh>();
             // Spaces are stripped from the names. For example, MenuName "Main Menu" and OptionName
             // "Free Ride" give "_Models/UI/MainMenu/Textures/uiTexFreeRide". The highlighted
@@ -71,8 +71,8 @@ namespace IxlaVel.Gaming.Engine
                 _SFXController.AudioPlaySFX(0);
                 // A tap on the front item posts Action, but only for SelectionTap or Both. A tap
                 // on any other item turns the parent by that item's slot step.
-                if (Math.Round(transform.position.x, 1) == Math.Round(touchPositions[activeTouchPoistion].x, 1)
-                    && Math.Round(transform.position.y, 1) == Math.Round(touchPositions[activeTouchPoistion].y, 1)
+                if (Math.Round(transform.position.x, 1) == Math.Round(touchPositions[activeTouchPosition].x, 1)
+                    && Math.Round(transform.position.y, 1) == Math.Round(touchPositions[activeTouchPosition].y, 1)
                     && (ExecutaionType == MenuExecutation.SelectionTap || ExecutaionType == MenuExecutation.Both))
                 {
                     if (IsSendData)
@@ -89,8 +89,8 @@ namespace IxlaVel.Gaming.Engine
                     // The item in front skips every slot, so it never turns the parent.
                     for (int i = 0; i < touchPositions.Length; i++)
                     {
-                        if (Math.Round(transform.position.x, 1) == Math.Round(touchPositions[activeTouchPoistion].x, 1)
-                            && Math.Round(transform.position.y, 1) == Math.Round(touchPositions[activeTouchPoistion].y, 1))
+                        if (Math.Round(transform.position.x, 1) == Math.Round(touchPositions[activeTouchPosition].x, 1)
+                            && Math.Round(transform.position.y, 1) == Math.Round(touchPositions[activeTouchPosition].y, 1))
                         {
                             continue;
                         }
@@ -118,18 +118,18 @@ namespace IxlaVel.Gaming.Engine
             // Example with distance-based sizing: SelectedScale 1.2 and RegularScale 0.8, item
             // half a slot away. The factor is 0.5 * 0.4 = 0.2, giving scale 1.0. At a slot or more
             // away the ratio clamps to 1.
-            curDistOfTPosition = Vector2.Distance(touchPositions[activeTouchPoistion], transform.position);
+            curDistOfTPosition = Vector2.Distance(touchPositions[activeTouchPosition], transform.position);
             if (isDistBaseSize)
             {
-                scallFactor = Mathf.Clamp01(curDistOfTPosition / distOfTPosition);
-                scallFactor *= Mathf.Abs(parentData.SelectedScale - parentData.RegularScale);
+                scaleFactor = Mathf.Clamp01(curDistOfTPosition / distOfTPosition);
+                scaleFactor *= Mathf.Abs(parentData.SelectedScale - parentData.RegularScale);
             }
             else
             {
                 // Gives exactly RegularScale in every non-front position.
-                scallFactor = parentData.SelectedScale - parentData.RegularScale;
+                scaleFactor = parentData.SelectedScale - parentData.RegularScale;
             }
-            transform.localScale = new Vector3(parentData.SelectedScale - scallFactor, parentData.SelectedScale - scallFactor, parentData.SelectedScale - scallFactor);
+            transform.localScale = new Vector3(parentData.SelectedScale - scaleFactor, parentData.SelectedScale - scaleFactor, parentData.SelectedScale - scaleFactor);
         }
         void DrawRect()
         {
@@ -144,8 +144,8 @@ namespace IxlaVel.Gaming.Engine
                 yield break;
             }
             // The highlight is only applied when no touch began or ended this frame.
-            if (Math.Round(transform.position.x, 1) == Math.Round(touchPositions[activeTouchPoistion].x, 1)
-                && Math.Round(transform.position.y, 1) == Math.Round(touchPositions[activeTouchPoistion].y, 1)
+            if (Math.Round(transform.position.x, 1) == Math.Round(touchPositions[activeTouchPosition].x, 1)
+                && Math.Round(transform.position.y, 1) == Math.Round(touchPositions[activeTouchPosition].y, 1)
                 && !_IxlaVelInput.IsTouchDown && !_IxlaVelInput.IsTouchUp)
             {
                 this.transform.GetComponent<Renderer>().material.SetTexture("_MainTex", textureSelected);
@@ -183,8 +183,8 @@ namespace IxlaVel.Gaming.Engine
                 case MenuExecutation.Both:
                     // The PitPoint action needs isPlaySound false, so it fires only on a draw
                     // after the highlight pass, while the item rests in front untouched.
-                    if (Math.Round(transform.position.x, 1) == Math.Round(touchPositions[activeTouchPoistion].x, 1)
-                        && Math.Round(transform.position.y, 1) == Math.Round(touchPositions[activeTouchPoistion].y, 1)
+                    if (Math.Round(transform.position.x, 1) == Math.Round(touchPositions[activeTouchPosition].x, 1)
+                        && Math.Round(transform.position.y, 1) == Math.Round(touchPositions[activeTouchPosition].y, 1)
                         && !_IxlaVelInput.IsTouchPressed && !_IxlaVelInput.IsTouchDown && !_IxlaVelInput.IsTouchUp && !isPlaySound)
                     {
                         if (IsSendData)
