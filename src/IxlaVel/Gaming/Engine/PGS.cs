@@ -88,9 +88,9 @@ namespace IxlaVel.Gaming.Engine
 
             // The aspect is rounded to three decimals and matched as invariant text, so 16:9
             // portrait (0.5625) gives "0.562" and 1136x640 gives "1.775".
-            float tempValue = (float)Math.Round(Cam.aspect, 3);
+            float aspect = (float)Math.Round(Cam.aspect, 3);
 
-            switch (tempValue.ToString(System.Globalization.CultureInfo.InvariantCulture))
+            switch (aspect.ToString(System.Globalization.CultureInfo.InvariantCulture))
             {
                 case "0.562":
                 case "0.563":
@@ -131,16 +131,16 @@ namespace IxlaVel.Gaming.Engine
                     // Unlisted shapes scale from reference values: landscape from 1.5 → -21.5, so
                     // aspect 2.0 gives -(1.5/2)*21.5 = -16.125; portrait from 0.563 → -4.4 and
                     // -1.6.
-                    if (tempValue >= 1)
+                    if (aspect >= 1)
                     {
                         IsLandscape = true;
-                        CamYKeyboard = -(1.5f / tempValue) * 21.5f;
+                        CamYKeyboard = -(1.5f / aspect) * 21.5f;
                     }
-                    if (tempValue < 1)
+                    if (aspect < 1)
                     {
                         IsLandscape = false;
-                        CamYKeyboard = -(0.563f / tempValue) * 4.4f;
-                        CamYOffsetKeyboard = -(0.563f / tempValue) * 1.6f;
+                        CamYKeyboard = -(0.563f / aspect) * 4.4f;
+                        CamYOffsetKeyboard = -(0.563f / aspect) * 1.6f;
                     }
                     break;
             }
@@ -247,12 +247,12 @@ namespace IxlaVel.Gaming.Engine
 				
                 if (isPlayerDataFound)
                 {
-                    Profile _profil = new Profile();
+                    Profile profile = new Profile();
 
-                    _profil = (Profile)GameEngine.Deserialize(typeof(Profile), currentPlayerPrefabs, SerializationType.XML);
-                    if (_profil != null)
+                    profile = (Profile)GameEngine.Deserialize(typeof(Profile), currentPlayerPrefabs, SerializationType.XML);
+                    if (profile != null)
                     {
-                        CurrentProfile = _profil;
+                        CurrentProfile = profile;
                         currentPlayerPrefabs = string.Empty;
                         status = true;
                     }
@@ -282,7 +282,7 @@ namespace IxlaVel.Gaming.Engine
             StartCoroutine(GetCountry());
         }
 
-        private System.Collections.IEnumerator GetCountry()
+        private IEnumerator GetCountry()
         {
             Country = DeviceDetailAndroid.getCountryCodeByTelephone();
             Country = IxlaVel.Gaming.Plugins.GetDataFromXML.GetCountryInfo(Country, CountryISO.ISO3166_2, CountryISO.ISO3166_1).ToUpper();
@@ -325,7 +325,7 @@ namespace IxlaVel.Gaming.Engine
 
         string GetIpAddress()
         {
-            string emailResponse = string.Empty;
+            string ipAddress = string.Empty;
 
             // The IP is fetched with blocking downloads, trying each source in turn until one
             // returns text; the result may keep a trailing newline.
@@ -337,49 +337,49 @@ namespace IxlaVel.Gaming.Engine
                 //Get IP Adress
                 try
                 {
-                    emailResponse = client.DownloadString("http://icanhazip.com/");
-                    Debug.Log(emailResponse + " :ip1");
+                    ipAddress = client.DownloadString("http://icanhazip.com/");
+                    Debug.Log(ipAddress + " :ip1");
                 }
                 catch (System.Net.WebException ex)
                 {
                     Debug.Log(ex.Message + " ::2222");
-                    emailResponse = string.Empty;
+                    ipAddress = string.Empty;
                 }
 
-                if (string.IsNullOrEmpty(emailResponse))
+                if (string.IsNullOrEmpty(ipAddress))
                 {
                     try
                     {
-                        emailResponse = client.DownloadString("http://ifconfig.me/ip");
-                        Debug.Log(emailResponse + " :ip2");
+                        ipAddress = client.DownloadString("http://ifconfig.me/ip");
+                        Debug.Log(ipAddress + " :ip2");
                     }
                     catch (System.Net.WebException ex)
                     {
-                        emailResponse = string.Empty;
+                        ipAddress = string.Empty;
                         Debug.Log(ex.Message + " ::3333");
                     }
                 }
 
-                if (string.IsNullOrEmpty(emailResponse))
+                if (string.IsNullOrEmpty(ipAddress))
                 {
                     try
                     {
-                        emailResponse = GoKart._WebServiceManagerBase.IPAddressFromURL("http://api.game-service.example/api.php?Key=YOUR_API_KEY&Action=ip2details", "ip");
-                        Debug.Log(emailResponse + " :ip3");
+                        ipAddress = GoKart._WebServiceManagerBase.IPAddressFromURL("http://api.game-service.example/api.php?Key=YOUR_API_KEY&Action=ip2details", "ip");
+                        Debug.Log(ipAddress + " :ip3");
                     }
                     catch (System.Net.WebException ex)
                     {
-                        emailResponse = string.Empty;
+                        ipAddress = string.Empty;
                         Debug.Log(ex.Message + " ::4444");
                     }
                 }
 
 
 
-                Debug.Log(emailResponse + " :ip");
+                Debug.Log(ipAddress + " :ip");
 
             }
-            return emailResponse;
+            return ipAddress;
         }
     }
 }
