@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 5, around the board: the store and billing, ads, the menu's buttons and the Back key, music, sound,
+/// Around the board: the store and billing, ads, the menu's buttons and the Back key, music, sound,
 /// the cameras and the Save button, through the Player's scene builders and the scenes' own classes
 /// (MainMenu_cs, StoreEvent, InApp_Events, InApp_purchase, initAds, ChangeScene, BackButton, AudioA...).
 /// </summary>

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 5, the board: both modes, winning and losing levels, saving and resuming, moves bought with points,
+/// The board: both modes, winning and losing levels, saving and resuming, moves bought with points,
 /// through the Player's scene builders and the scenes' own classes (Tiller, Logic, SGS, MainMenu_cs).
 /// </summary>
 public class GameTests

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 3: from the first scene through the log-in, mode and main-menu screens to the board, through the
+/// From the first scene through the log-in, mode and main-menu screens to the board, through the
 /// Player's scene builders.
 /// </summary>
 public class PlayerStartTests

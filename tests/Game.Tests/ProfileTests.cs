@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 4: sign-up, log-in and profile screens against the game-server stand-in, through the Player's
+/// Sign-up, log-in and profile screens against the game-server stand-in, through the Player's
 /// scene builders (StartProfileUI with ProfileSettings and CreateProfile, mainmenu with ProfileMainMenu).
 /// </summary>
 public class ProfileTests
