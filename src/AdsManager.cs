@@ -9,14 +9,9 @@ public class AdsManager : MonoBehaviour
 	/// <returns><c>true</c>, if internet connection is available, <c>false</c> otherwise.</returns>
 	public static bool CheckInternetConnection()
     {
-        bool flag = false;
         // Only LAN or carrier data counts as online; NotReachable returns false.
-        if (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork
-            || Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork)
-        {
-            flag = true;
-        }
-        return flag;
+        return Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork
+            || Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork;
     }
 	/// <summary>
 	/// Displays the ads for punchout conditions.

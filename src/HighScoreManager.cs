@@ -102,9 +102,9 @@ public class HighScoreManager : MonoBehaviour
 		Debug.Log( "SCORE LOADING FAILED!!"+arg1+arg2);
 	}
 	
-	public static void setMaxNoOfRecords(int maxNoOfRecods)
+	public static void setMaxNoOfRecords(int maxNoOfRecords)
 	{
-		MaxRecrods = maxNoOfRecods;
+		MaxRecrods = maxNoOfRecords;
 	}
 	
 	/// <summary>
@@ -276,8 +276,7 @@ public class HighScoreManager : MonoBehaviour
 	/// </summary>
 	public static bool IsUserAuthenticated() {
 		
-		bool retrunStr = false;
-		return retrunStr;
+		return false;
 	}
 	
 	
