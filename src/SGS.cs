@@ -35,9 +35,8 @@ public class SGS : MonoBehaviour {
 
 		try
 		{           
-			string xml =string.Empty;
 			// Any serialization or save exception is logged and the application quits.
-			xml = GameEngine.Serialize(typeof(storedetails), CurrentTiller, SerializationType.XML);
+			string xml = GameEngine.Serialize(typeof(storedetails), CurrentTiller, SerializationType.XML);
 
 			isSaved = GameEngine.SavePlayerData("CCDetail", xml);
 			
@@ -62,12 +61,11 @@ public class SGS : MonoBehaviour {
 			if (isPlayerDataFound)
 			{
 				
-				storedetails temp = new storedetails();
-				temp = (storedetails)GameEngine.Deserialize(typeof(storedetails), currentPlayerPrefabs, SerializationType.XML);
+				storedetails loaded = (storedetails)GameEngine.Deserialize(typeof(storedetails), currentPlayerPrefabs, SerializationType.XML);
 				
-				if (temp != null)
+				if (loaded != null)
 				{
-					CurrentTiller = temp;
+					CurrentTiller = loaded;
 					currentPlayerPrefabs = string.Empty;
 					isLoad = true;
 				}
