@@ -56,7 +56,7 @@ public class HighScoreManager : MonoBehaviour
 	public static List<PlayerData> playerData = new List<PlayerData>();
 	public static string  stringToShow1;
 	public static string stringToShow2;
-	public static int MaxRecrods = 5;
+	public static int MaxRecords = 5;
 	/// <summary>
 	/// This static counter is shared by every loop in this class.
 	/// </summary>
@@ -104,7 +104,7 @@ public class HighScoreManager : MonoBehaviour
 	
 	public static void setMaxNoOfRecords(int maxNoOfRecords)
 	{
-		MaxRecrods = maxNoOfRecords;
+		MaxRecords = maxNoOfRecords;
 	}
 	
 	/// <summary>
@@ -190,14 +190,14 @@ public class HighScoreManager : MonoBehaviour
 		PlayerData.PlayerComparerByScore PCBS=new PlayerData.PlayerComparerByScore ();
 		playerData.Sort(PCBS);
 		playerData.Reverse ();
-		// At most MaxRecrods entries are written. For example, 5 stored plus 1 new gives 6, the
+		// At most MaxRecords entries are written. For example, 5 stored plus 1 new gives 6, the
 		// top 5 are kept, and the lowest is dropped.
-		if(playerData.Count<MaxRecrods)
+		if(playerData.Count<MaxRecords)
 		{
 			cnt=playerData.Count;
 		}
 		else
-			cnt=MaxRecrods;
+			cnt=MaxRecords;
 		for(i = 0; i < cnt; i++)
 		{
 			stringToShow1 += (i+1)+ ".  " + playerData[i].Name + "\n";
@@ -255,7 +255,7 @@ public class HighScoreManager : MonoBehaviour
 			PlayerData.PlayerComparerByScore PCBS=new PlayerData.PlayerComparerByScore ();
 			playerData.Sort(PCBS);
 			playerData.Reverse ();	
-			// Every stored entry is listed here, with no MaxRecrods cap.
+			// Every stored entry is listed here, with no MaxRecords cap.
 			for(i = 0; i < myInts.Count; i++)
 			{
 				stringToShow1 += (i+1)+ ". " + playerData[i].Name  + "\n";

@@ -9,7 +9,7 @@ using System.Xml.Serialization;
 public class SGS : MonoBehaviour {
 
 	public static storedetails CurrentTiller=new storedetails();
-	static string currentPlayerPrefabs = string.Empty;
+	static string currentPlayerPrefs = string.Empty;
 	static bool isPlayerDataFound = false;
 	public static bool IsInReview=false;
 	public static int ModeNo;
@@ -56,17 +56,17 @@ public class SGS : MonoBehaviour {
 
 		try
 		{
-			isPlayerDataFound = GameEngine.LoadPlayerData("CCDetail", ref currentPlayerPrefabs);
+			isPlayerDataFound = GameEngine.LoadPlayerData("CCDetail", ref currentPlayerPrefs);
 
 			if (isPlayerDataFound)
 			{
 				
-				storedetails loaded = (storedetails)GameEngine.Deserialize(typeof(storedetails), currentPlayerPrefabs, SerializationType.XML);
+				storedetails loaded = (storedetails)GameEngine.Deserialize(typeof(storedetails), currentPlayerPrefs, SerializationType.XML);
 				
 				if (loaded != null)
 				{
 					CurrentTiller = loaded;
-					currentPlayerPrefabs = string.Empty;
+					currentPlayerPrefs = string.Empty;
 					isLoad = true;
 				}
 				

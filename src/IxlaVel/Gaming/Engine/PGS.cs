@@ -57,7 +57,7 @@ namespace IxlaVel.Gaming.Engine
         public static bool IsProfileOn = false;
         public static string SceneName = string.Empty;
         public static bool IsLandscape = false;
-        private static string currentPlayerPrefabs = string.Empty;
+        private static string currentPlayerPrefs = string.Empty;
         private static bool isPlayerDataFound = false;
 
         private static GameObject progressBar;
@@ -243,17 +243,15 @@ namespace IxlaVel.Gaming.Engine
             bool status = false;
             try
             {
-                isPlayerDataFound = GameEngine.LoadPlayerData("GarviZoDetail", ref currentPlayerPrefabs);
+                isPlayerDataFound = GameEngine.LoadPlayerData("GarviZoDetail", ref currentPlayerPrefs);
 				
                 if (isPlayerDataFound)
                 {
-                    Profile profile = new Profile();
-
-                    profile = (Profile)GameEngine.Deserialize(typeof(Profile), currentPlayerPrefabs, SerializationType.XML);
+                    Profile profile = (Profile)GameEngine.Deserialize(typeof(Profile), currentPlayerPrefs, SerializationType.XML);
                     if (profile != null)
                     {
                         CurrentProfile = profile;
-                        currentPlayerPrefabs = string.Empty;
+                        currentPlayerPrefs = string.Empty;
                         status = true;
                     }
                 }
