@@ -2384,11 +2384,11 @@ public class Tiller : MonoBehaviour
             SGS.UpdateVersion();
         }
 
-        // After a game over, a finished game keeps the current level. A saved level of 0 counts as
-        // level 1.
+        // After a game over, a finished game of this mode keeps the current level. A saved level
+        // of 0 counts as level 1.
         if (SGS.CurrentTiller.gameoveconUpdate[SGS.ModeNo])
         {
-            if (IxlaVel.Gaming.Engine._PGS.CurrentProfile.isGameComplete || IxlaVel.Gaming.Engine._PGS.CurrentProfile.isGameCompletePattern)
+            if (SGS.ModeNo == 0 ? IxlaVel.Gaming.Engine._PGS.CurrentProfile.isGameComplete : IxlaVel.Gaming.Engine._PGS.CurrentProfile.isGameCompletePattern)
             {
                SGS.CurrentTiller.levelnoUpdate[SGS.ModeNo] = levels;
             }

@@ -198,6 +198,40 @@ public class GameTests
 	}
 
 	[Fact]
+	public void AGameOverInPatternResumesItsLevelWhileTheClassicGameIsFinished()
+	{
+		Game.Board();
+		for (int level = 1; level <= 15; level++)
+		{
+			Game.Win(Game.Tiller);
+			if (level < 15)
+				Game.Tap("nextlevel");
+		}
+		Assert.True(_PGS.CurrentProfile.isGameComplete);
+		Game.Tap("mainmenu");
+		Game.Escape();
+		Game.Tap("Pattern");
+		Game.Tap("playgame");
+		Tiller t = Game.Tiller;
+		int pattern = SGS.CurrentTiller.PrevColorNo;
+		Game.Paint(t, (i, j) => (pattern + 1) % 6);
+		Game.TapColour(pattern);
+		Host.Run(6f);
+		Game.Tap("nextlevel");
+		int a = Game.Colour(0, 0);
+		Game.Paint(t, (i, j) => i == 0 ? a : (a + 1) % 6);
+		while (t.moves > 0)
+			Game.TapColour(a);
+		Host.Run(5f);
+		Assert.True(t.gameoverwindow.activeInHierarchy);
+
+		Game.Tap("mainmenu");
+		Game.Tap("playgame");
+		Game.Tap("resume");
+		Assert.Equal("02", Game.Tiller.levls.text);
+	}
+
+	[Fact]
 	public void PointsBuyAMoveInTheStoreAndOnTheLastMoveOffer()
 	{
 		Tiller t = Game.Board();
