@@ -77,12 +77,8 @@ public class GameTests
 	public void NoMovesLeftOpensGameOverWhoseRetryRestartsAndTheScoreGoesToTheHighScoreBoard()
 	{
 		Tiller t = Game.Board();
-		int a = Game.Colour(0, 0);
-		Game.Paint(t, (i, j) => i == 0 ? a : (a + 1) % 6);
 		int ads = Game.Count("[ad] ");
-		while (t.moves > 0)
-			Game.TapColour(a);
-		Host.Run(5f);
+		Game.Lose(t);
 
 		Assert.True(t.gameoverwindow.activeInHierarchy);
 		Assert.Equal("Game Over...!!", t.gamecongarts.text);
@@ -218,11 +214,7 @@ public class GameTests
 		Game.TapColour(pattern);
 		Host.Run(6f);
 		Game.Tap("nextlevel");
-		int a = Game.Colour(0, 0);
-		Game.Paint(t, (i, j) => i == 0 ? a : (a + 1) % 6);
-		while (t.moves > 0)
-			Game.TapColour(a);
-		Host.Run(5f);
+		Game.Lose(t);
 		Assert.True(t.gameoverwindow.activeInHierarchy);
 
 		Game.Tap("mainmenu");
@@ -424,6 +416,16 @@ static class Game
 		Paint(t, (i, j) => i + j == 0 ? a : b);
 		TapColour(b);
 		Host.Run(6f);
+	}
+
+	/// <summary>Loses the level: only the first row joins the corner, whose colour is tapped until no move is left.</summary>
+	public static void Lose(Tiller t)
+	{
+		int a = Colour(0, 0);
+		Paint(t, (i, j) => i == 0 ? a : (a + 1) % 6);
+		while (t.moves > 0)
+			TapColour(a);
+		Host.Run(5f);
 	}
 
 	public static IEnumerable<Logic> PatternCells(Tiller t)
